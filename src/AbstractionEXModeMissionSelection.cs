@@ -236,20 +236,20 @@ public class AbstractionEXModeMissionSelection : MonoBehaviour
         // Turn all Missions Cards invisible.
         for (int i = 0; i < missionCard.Length; i++)
         {
-            missionCard[i].SetTextVisibility(value: false);
+            missionCard[i].SetTextVisibility(inVisibility: false);
         }
 
         // Turn Selected Card Visible.
-        missionCard[currentSelection].SetTextVisibility(value: true);
+        missionCard[currentSelection].SetTextVisibility(inVisibility: true);
 
         if (currentSelection - 1 >= 0)
         {
-            missionCard[currentSelection - 1].SetTextVisibility(value: true);
+            missionCard[currentSelection - 1].SetTextVisibility(inVisibility: true);
         }
 
         if (currentSelection + 1 < missionCard.Length)
         {
-            missionCard[currentSelection + 1].SetTextVisibility(value: true);
+            missionCard[currentSelection + 1].SetTextVisibility(inVisibility: true);
         }
     }
 

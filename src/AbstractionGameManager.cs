@@ -126,6 +126,9 @@ public class AbstractionGameManager : MonoBehaviour {
 
     public int shotsFired;
 
+    public int bagEquipped;
+    public int touchUIUsageMode = 1;
+
     public ElrilioControlLayer controlLayer;
 
     public static AbstractionGameManager Instance
@@ -178,6 +181,8 @@ public class AbstractionGameManager : MonoBehaviour {
         {
             characterUnlocked[c] = 1;
         }
+
+        SetSwitchNames();
     }
     public void LoadNextLevel(string inNewLevel)
     {   
@@ -296,12 +301,30 @@ public class AbstractionGameManager : MonoBehaviour {
         gameSwitchNames[11] = "ronnie checks grandpa box 1";
         gameSwitchNames[12] = "kevin checks gear";
         gameSwitchNames[13] = "get gear";
+        gameSwitchNames[14] = "intro talk to kevin";
+        gameSwitchNames[15] = "ZCNotDefeated";
+        gameSwitchNames[16] = "startZeroChapterDialogue";
+        gameSwitchNames[17] = "ZCpickedUpHogansDrink";
+        gameSwitchNames[18] = "ZChouseBlackedOut";
+        gameSwitchNames[19] = "ZCgeneratorStarted";
+        gameSwitchNames[20] = "ZCfirstSighting";
+        gameSwitchNames[21] = "ZCsecondSighting";
+        gameSwitchNames[22] = "ZCgaveMysteriousCube";
+        gameSwitchNames[23] = "ZCtalkedAboutBud";
 	
 	}
 
 	public bool CheckItemIsEquipped(int inItemID)
 	{
 		bool returnInfo = false;
+
+		if ((playerActor.equipMainSlotID != -1 && playerActor.itemInInventoryID[playerActor.equipMainSlotID] == inItemID) ||
+			(playerActor.equipSubSlotID != -1 && playerActor.itemInInventoryID[playerActor.equipSubSlotID] == inItemID) ||
+			(playerActor.equipEmergencySlotID != -1 && playerActor.itemInInventoryID[playerActor.equipEmergencySlotID] == inItemID))
+		{
+			returnInfo = true;
+		}
+
 		return returnInfo;
 	}
 

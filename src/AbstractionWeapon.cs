@@ -199,15 +199,15 @@ public class AbstractionWeapon : MonoBehaviour
             else { component.AcceptDamage(this.itemData.weaponPower + boostedPower, this.itemData.weaponPiercing + 2, this.itemData.weaponStunTime + 2 + num, this.itemData.weaponKnockBackForce * 2, b, itemData.weaponSpecialBuildup); }
             // Checked after AcceptDamage so only the killing blow counts toward the exercise-mode
             // special-attack tally.
-            if (component.currentHealth == 0 && this.isSpecialAttack && this.gameManager.gameMode == GAME_MODE.EXERCISE)
+            if (component.currentHealth == 0 && this.isSpecialAttack && this.gameManager.gameMode == 1)
             {
                 this.gameManager.EXModeKOsBySpecialAttackCurrent++;
             }
             // Idle, patrolling or targetless enemies switch to chasing the wielder when hit.
-            if (component.targetActor == null || component.behaviorMode == AbstractionEnemy.EnemyBehaviorMode.idle || component.behaviorMode == AbstractionEnemy.EnemyBehaviorMode.patrol)
+            if (component.targetActor == null || component.behaviorMode == 0 || component.behaviorMode == 1)
             {
                 component.targetActor = this.owner;
-                component.behaviorMode = AbstractionEnemy.EnemyBehaviorMode.chase;
+                component.behaviorMode = 2;
             }
             if (gameManager.effectsPool != null)
             {

@@ -7,13 +7,13 @@ using UnityEngine;
 public class Event002RonnieStartAtStation : MonoBehaviour {
 	
 	//Reference Components
-	private EventCore eventcore;
+	private AbstractionEventCore eventcore;
 	//Audio
 	private AudioClip[] audioclips;
 	
 	//Setup
 	void Start () {
-		eventcore = gameObject.GetComponent<EventCore>();
+		eventcore = gameObject.GetComponent<AbstractionEventCore>();
 	}
 	
 	//Update is called once per frame

@@ -7,13 +7,13 @@ using UnityEngine;
 public class Event003KevinStartAtStation : MonoBehaviour {
 	
 	//Reference Components
-	private EventCore eventcore;
+	private AbstractionEventCore eventcore;
 	//Audio
 	public AudioClip[] audioclips;
 	
 	//Setup
 	void Start () {
-		eventcore = gameObject.GetComponent<EventCore>();
+		eventcore = gameObject.GetComponent<AbstractionEventCore>();
 	}
 	
 	//Update is called once per frame

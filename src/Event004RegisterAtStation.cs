@@ -7,13 +7,13 @@ using UnityEngine;
 public class Event004RegisterAtStation : MonoBehaviour {
 	
 	//Reference Components
-	private EventCore eventcore;
+	private AbstractionEventCore eventcore;
 	private EventInteractivePrompt eventPrompt;
 	private AudioClip[] audioclips;
 	
 	//Setup
 	void Start () {
-		eventcore = gameObject.GetComponent<EventCore>();
+		eventcore = gameObject.GetComponent<AbstractionEventCore>();
 		eventPrompt = gameObject.GetComponent<EventInteractivePrompt>();
 	}
 	

@@ -7,7 +7,7 @@ using UnityEngine;
 public class Event007RonnieFindBox1 : MonoBehaviour {
 	
 	//Reference Components
-	private EventCore eventcore;
+	private AbstractionEventCore eventcore;
 	public AudioClip[] audioclips;
 	
 	//referenced objects
@@ -15,7 +15,7 @@ public class Event007RonnieFindBox1 : MonoBehaviour {
 	
 	//Setup
 	void Start () {
-		eventcore = gameObject.GetComponent<EventCore>();
+		eventcore = gameObject.GetComponent<AbstractionEventCore>();
 	}
 	
 	//Update is called once per frame

@@ -7,14 +7,14 @@ using UnityEngine;
 public class Event008OpenGrandpaBox1 : MonoBehaviour {
 	
 	//Reference Components
-	private EventCore eventcore;
+	private AbstractionEventCore eventcore;
 	public AudioClip[] audioclips;
 	public ManagerToolbox toolbox;
 	public EventInteractivePrompt eventPrompt;
 	
 	//Setup
 	void Start () {
-		eventcore = gameObject.GetComponent<EventCore>();
+		eventcore = gameObject.GetComponent<AbstractionEventCore>();
 	}
 	
 	//Update is called once per frame

@@ -8,14 +8,14 @@ using UnityEngine.UI;
 /// </summary>
 public class Event010KevinExaminesRangerStation : MonoBehaviour 
 {
-	private EventCore eventcore;
+	private AbstractionEventCore eventcore;
 	
 	AudioClip[] audioclips;
 
 	// Use this for initialization
 	void Start ()
 	{
-		eventcore = gameObject.GetComponent<EventCore>();
+		eventcore = gameObject.GetComponent<AbstractionEventCore>();
 	}
 	
 	// Update is called once per frame

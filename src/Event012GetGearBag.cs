@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public class Event012GetGearBag : MonoBehaviour 
 {
-	private EventCore eventcore;
+	private AbstractionEventCore eventcore;
 	private EventInteractivePrompt eventPrompt;
 	
 	AudioClip[] audioclips;
@@ -22,7 +22,7 @@ public class Event012GetGearBag : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		eventcore = gameObject.GetComponent<EventCore>();
+		eventcore = gameObject.GetComponent<AbstractionEventCore>();
 		eventPrompt = gameObject.GetComponent<EventInteractivePrompt>();
 	}
 	

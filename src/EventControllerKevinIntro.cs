@@ -8,7 +8,7 @@ public class EventControllerKevinIntro : MonoBehaviour
 {
 	public GameObject[] gameObjectsList;
 	
-	private managerGameData gameManager;
+	private AbstractionGameManager gameManager;
 
 	public Transform[] transformsList;
 	public int currentTransform;
@@ -18,7 +18,7 @@ public class EventControllerKevinIntro : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		gameManager = managerGameData.Instance;
+		gameManager = AbstractionGameManager.Instance;
 		// Layer -1 plays the first state found with this name. Normalized time 1.0 starts the clip
 		// at its end.
 		animationManager[0].Play ("talkingOnPhone",-1,1.0f);

@@ -8,7 +8,7 @@ public class EventControllerRonnieIntro : MonoBehaviour
 {
 	public GameObject[] gameObjectsList;
 	
-	private managerGameData gameManager;
+	private AbstractionGameManager gameManager;
 	
 	public Transform[] transformsList;
 	public int currentTransform;
@@ -18,7 +18,7 @@ public class EventControllerRonnieIntro : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		gameManager = managerGameData.Instance;
+		gameManager = AbstractionGameManager.Instance;
 	}
 	
 	// Update is called once per frame

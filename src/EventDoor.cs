@@ -150,7 +150,7 @@ public class EventDoor : MonoBehaviour
                         }
                         // The state is read after the toggle, so CLOSED here pairs with the
                         // "Close" title and the open sound as written.
-                        if (openableDoor.doorState == AbstractionOpenableDoor.DoorState.CLOSED)
+                        if (openableDoor.doorState == 0)
                         {
                             eventPrompt.interactionTitle = "Close";
 
@@ -159,7 +159,7 @@ public class EventDoor : MonoBehaviour
                                 doorOpenSound.Play();
                             }
                         }
-                        else if (openableDoor.doorState == AbstractionOpenableDoor.DoorState.OPEN)
+                        else if (openableDoor.doorState == 1)
                         {
                             eventPrompt.interactionTitle = "Open";
 

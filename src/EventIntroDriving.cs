@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class EventIntroDriving : MonoBehaviour 
 {
-	private managerGameData gameManager;
+	private AbstractionGameManager gameManager;
 
 
 	/// <summary>
@@ -13,7 +13,7 @@ public class EventIntroDriving : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		gameManager = managerGameData.Instance;
+		gameManager = AbstractionGameManager.Instance;
 
 	}
 	

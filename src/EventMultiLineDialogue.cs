@@ -596,12 +596,12 @@ public class EventMultiLineDialogue : MonoBehaviour
         // An empty name means no switch is set; a null name would still pass this check.
         if (setStringNameOnSuccess != string.Empty)
         {
-            gameManager.SetSwitchStatusByName(setStringNameOnSuccess, value: true);
+            gameManager.SetSwitchStatusByName(setStringNameOnSuccess, inStatus: true);
         }
 
         if (disableStringNameOnSuccess != string.Empty)
         {
-            gameManager.SetSwitchStatusByName(disableStringNameOnSuccess, value: false);
+            gameManager.SetSwitchStatusByName(disableStringNameOnSuccess, inStatus: false);
         }
     }
 }

@@ -22,14 +22,14 @@ public class EventResetZeroChapter : MonoBehaviour
             return;
         }
 
-        gameManager.SetSwitchStatusByName("startZeroChapterDialogue", value: false);
-        gameManager.SetSwitchStatusByName("ZCpickedUpHogansDrink", value: false);
-        gameManager.SetSwitchStatusByName("ZChouseBlackedOut", value: false);
-        gameManager.SetSwitchStatusByName("ZCgeneratorStarted", value: false);
-        gameManager.SetSwitchStatusByName("ZCfirstSighting", value: false);
-        gameManager.SetSwitchStatusByName("ZCsecondSighting", value: false);
-        gameManager.SetSwitchStatusByName("ZCgaveMysteriousCube", value: false);
-        gameManager.SetSwitchStatusByName("ZCtalkedAboutBud", value: false);
+        gameManager.SetSwitchStatusByName("startZeroChapterDialogue", inStatus: false);
+        gameManager.SetSwitchStatusByName("ZCpickedUpHogansDrink", inStatus: false);
+        gameManager.SetSwitchStatusByName("ZChouseBlackedOut", inStatus: false);
+        gameManager.SetSwitchStatusByName("ZCgeneratorStarted", inStatus: false);
+        gameManager.SetSwitchStatusByName("ZCfirstSighting", inStatus: false);
+        gameManager.SetSwitchStatusByName("ZCsecondSighting", inStatus: false);
+        gameManager.SetSwitchStatusByName("ZCgaveMysteriousCube", inStatus: false);
+        gameManager.SetSwitchStatusByName("ZCtalkedAboutBud", inStatus: false);
         // Pickup flags 1 to 13 are cleared so those pickups count as not taken again; any other
         // index is left as it is.
         gameManager.gameItemPickupCondition[1] = 0;

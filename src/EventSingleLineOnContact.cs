@@ -287,7 +287,7 @@ public class EventSingleLineOnContact : MonoBehaviour
 
         if (setStringNameOnSuccess != string.Empty)
         {
-            gameManager.SetSwitchStatusByName(setStringNameOnSuccess, value: true);
+            gameManager.SetSwitchStatusByName(setStringNameOnSuccess, inStatus: true);
         }
     }
 }

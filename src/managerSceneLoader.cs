@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class managerSceneLoader : MonoBehaviour {
 
-	private managerGameData gameManager;
+	private AbstractionGameManager gameManager;
 
 	// Use this for initialization
 	void Start () {
-		gameManager = managerGameData.Instance;
+		gameManager = AbstractionGameManager.Instance;
 
 		Resources.UnloadUnusedAssets ();
 	}

@@ -26,11 +26,11 @@ public class managerTopUI : MonoBehaviour {
 	public Image imageButtonItemLeft;
 	public Image imageButtonItemRight;
 
-	private managerGameData gameManager;
+	private AbstractionGameManager gameManager;
 
 	// Use this for initialization
 	void Start () {
-		gameManager = managerGameData.Instance;
+		gameManager = AbstractionGameManager.Instance;
 
 		// Working colors start from the inspector colors, and their alpha carries over from frame
 		// to frame.

@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class managerTouchScreenCamera : MonoBehaviour {
 
-	private managerGameData gameManager;
+	private AbstractionGameManager gameManager;
 	public int cameraID;
 
 	// Use this for initialization
 	void Start () {
-		gameManager = managerGameData.Instance;
+		gameManager = AbstractionGameManager.Instance;
 
 		// cameraID picks the shared slot: 0 fills touchScreenCamera and 1 fills
 		// touchScreenUICamera. Any other value registers nothing.

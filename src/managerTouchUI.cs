@@ -3,13 +3,13 @@ using UnityEngine.UI;
 
 public class managerTouchUI : MonoBehaviour {
 
-	private managerGameData gameManager;
+	private AbstractionGameManager gameManager;
 	public Image imageTechPad;
 	
 
 	// Use this for initialization
 	void Start () {
-		gameManager = managerGameData.Instance;
+		gameManager = AbstractionGameManager.Instance;
 	}
 	
 	// Update is called once per frame

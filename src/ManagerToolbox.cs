@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Grandpa's toolbox, referenced by Event008OpenGrandpaBox1; it holds no data of its own.
+/// </summary>
+public class ManagerToolbox : MonoBehaviour {
+}
