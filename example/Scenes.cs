@@ -16,6 +16,7 @@ public static class Scenes
 		StandIn.RegisterScene("gameplayANDROIDDesert1", BuildTitle);
 		StandIn.RegisterScene("loadNextSceneEmpty", () => new GameObject("Loader").AddComponent<AbstractionEmptySceneLoader>());
 		StandIn.RegisterScene("loadNextScene", BuildLoader);
+		StandIn.RegisterScene("sceneLoader", () => new GameObject("SceneLoader").AddComponent<managerSceneLoader>());
 		foreach (string room in Rooms) StandIn.RegisterScene(room, () => BuildRoom(room, 0, Vector3.zero, 0f));
 		StandIn.RegisterResource("PlayerPrefabs/PlayerRominic1", PlayerPrefab());
 	}

@@ -35,6 +35,7 @@ public class AbstractionMainUITop : MonoBehaviour {
         gameManager.manager_topUI = this;
 
         cinemaBarColor = imageBlackBarTop.color;
+        cinemaBlackoutColor = imageBlackout.color;
 
         imageButtonInteract.enabled = false;
         imageButtonBackbar.enabled = false;
@@ -112,6 +113,24 @@ public class AbstractionMainUITop : MonoBehaviour {
                     groupCinemaBars.gameObject.SetActive(false);
             }
         }
+
+        // The blackout follows showBlackout at 1 alpha per second; the image is turned off once clear.
+        if (showBlackout)
+        {
+            imageBlackout.enabled = true;
+            cinemaBlackoutColor.a = Mathf.Min(1f, cinemaBlackoutColor.a + Time.deltaTime);
+            imageBlackout.color = cinemaBlackoutColor;
+        }
+        else if (imageBlackout.enabled)
+        {
+            cinemaBlackoutColor.a -= Time.deltaTime;
+            imageBlackout.color = cinemaBlackoutColor;
+            imageBlackout.enabled = cinemaBlackoutColor.a > 0f;
+        }
+
+        // Once allowed, the scene fades in from black at 1 alpha per second.
+        if (allowFadeIn && fadeIn.alpha > 0f)
+            fadeIn.alpha -= Time.deltaTime;
     }
 
     /// <summary>

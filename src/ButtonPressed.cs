@@ -43,5 +43,9 @@ public class ButtonPressed : MonoBehaviour
         ControlStickRight = false;
         Start = false;
         Select = false;
+        DPadUp = false;
+        DPadDown = false;
+        DPadLeft = false;
+        DPadRight = false;
     }
 }

@@ -107,36 +107,37 @@ public class PlayerBehaviour : MonoBehaviour
 			}
 		}
 
-		ProcessAimState();
-
 		if (isLadderClimbing)
 		{
 			ProcessLadderClimb();
-			return;
 		}
-
-		readyToClimb = false;
-
-		// Whoever set aim (input, an event, the room's spawn), the player faces the camera yaw.
-		if (aim)
+		else
 		{
-			SnapRotationToCamera();
-		}
+			readyToClimb = false;
 
-		if (isGrappling)
-		{
-			inputMove = Vector2.zero;
-			if (allowGrappleInput && inputBreakFree)
+			// Whoever set aim (input, an event, the room's spawn), the player faces the camera yaw.
+			if (aim)
 			{
-				BuildGrappleMomentum();
+				SnapRotationToCamera();
 			}
-		}
-		else if (readInput)
-		{
-			ProcessActions();
+
+			if (isGrappling)
+			{
+				inputMove = Vector2.zero;
+				if (readInput && allowGrappleInput && inputBreakFree)
+				{
+					BuildGrappleMomentum();
+				}
+			}
+			else if (readInput)
+			{
+				ProcessActions();
+			}
+
+			ProcessMovement();
 		}
 
-		ProcessMovement();
+		ProcessAimState();
 	}
 
 	/// <summary>

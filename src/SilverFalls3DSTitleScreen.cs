@@ -81,7 +81,7 @@ public class SilverFalls3DSTitleScreen : MonoBehaviour
     
     void ProcessInput()
     {
-		if(controlLayer.buttonPressed.DPadUp)
+		if(controlLayer.buttonPressed.DPadUp || Input.GetKeyDown("up"))
         {
             if(menuModeCurrent == 0)
             {
@@ -133,7 +133,7 @@ public class SilverFalls3DSTitleScreen : MonoBehaviour
 					gameManager.storyGameCharacterData[4].equipSubSlotID = 0; 
 					gameManager.storyGameCharacterData[4].equipEmergencySlotID = 0; 
 					gameManager.storyGameCharacterData[4].itemInInventoryID[0] = 46;
-                    gameManager.storyGameCharacterData[4].itemInInventoryQuantity[1] = 46;
+                    gameManager.storyGameCharacterData[4].itemInInventoryQuantity[0] = 46;
 					gameManager.nextRoomToLoad = "gameplayZeroChapterInteriorHouseArnalt";
                     Invoke("StartGameplay",2.0f);
                 }

@@ -1,5 +1,6 @@
 // Engine stand-in (not the engine): plain physics. Colliders are world bounds (boxes, spheres; capsules and
-// character controllers as boxes); trigger contacts send OnTriggerEnter/Exit each frame; rays hit the bounds.
+// character controllers as boxes); trigger contacts send OnTriggerEnter/Exit each frame; rays hit the bounds
+// (a collider the ray starts inside is not hit).
 // The level's floor stands at y = 0, as no level geometry is loaded.
 using System.Collections.Generic;
 
@@ -220,7 +221,7 @@ namespace UnityEngine
 		{
 			Vector3 m = o - c;
 			float b = Vector3.Dot(m, d), cc = Vector3.Dot(m, m) - r * r;
-			if (cc <= 0) return 0;
+			if (cc <= 0) return -1;
 			float disc = b * b - cc;
 			if (b > 0 || disc < 0) return -1;
 			return -b - Mathf.Sqrt(disc);
@@ -228,6 +229,7 @@ namespace UnityEngine
 
 		static float HitBox(Vector3 o, Vector3 d, Bounds box)
 		{
+			if (box.Contains(o)) return -1;
 			float tmin = 0, tmax = float.PositiveInfinity;
 			for (int i = 0; i < 3; i++)
 			{
