@@ -156,6 +156,8 @@ public class AbstractionMainUIBottom : MonoBehaviour {
 
     public void PressButtonMove ()
     {
+        selectedAction = 1;
+        controlLayer.pushButtonA();
     }
 
     public void PressButtonCheck()
@@ -166,6 +168,8 @@ public class AbstractionMainUIBottom : MonoBehaviour {
 
     public void PressButtonDiscard()
     {
+        selectedAction = 3;
+        controlLayer.pushButtonA();
     }
 
     public void PressButtonEquipSub()
@@ -589,7 +593,7 @@ public class AbstractionMainUIBottom : MonoBehaviour {
                                 }
                                 else //Exchanging inventory item to storage
                                 {
-                                    controllableActor.SwapInventoryToStorage(lockedInInventorySlot, selectedStorageSlot, gameManager.gameMode);
+                                    controllableActor.SwapInventoryToStorage(lockedInInventorySlot, touchInventoryIndex, gameManager.gameMode);
 
 
                                 }
@@ -618,7 +622,7 @@ public class AbstractionMainUIBottom : MonoBehaviour {
                                 }
                                 else //Exchanging item to another slot on storage
                                 {
-                                    SwapStorageToStorage(lockedStorageSlot, selectedStorageSlot, gameManager.gameMode);
+                                    SwapStorageToStorage(lockedStorageSlot, touchInventoryIndex, gameManager.gameMode);
 
                                 }
 
@@ -1473,6 +1477,21 @@ public class AbstractionMainUIBottom : MonoBehaviour {
 
     public void PressInventoryButton (int inslot)
     {
+        if (!menuOpen)
+        {
+            if (controllableActor.itemInInventoryID[inslot] != 0)
+            {
+                QuickChangeEquipment(inslot);
+            }
+        }
+        else if ((selectionMode == 0) || (selectionMode == 3))
+        {
+            currentSelectionSide = 0;
+            selectedInventoryRow = inslot / 3;
+            selectedInventoryColumn = inslot % 3;
+            RefreshSelectorCursorPosition();
+            controlLayer.pushButtonA();
+        }
     }
 
     public void OpenCloseItemMenu ()
@@ -1767,7 +1786,12 @@ public class AbstractionMainUIBottom : MonoBehaviour {
                         }
                         else if (selectedAction == 3)
                         {
-
+                            controllableActor.itemInInventoryID[lockedInInventorySlot] = 0;
+                            controllableActor.itemInInventoryQuantity[lockedInInventorySlot] = 0;
+                            RefreshInventoryDisplayData();
+                            CloseActions();
+                            selectionMode = 0;
+                            RefreshSelectorCursorPosition();
                         }
                         else if (selectedAction == 4)    //Close Descripion
                         {
@@ -1867,7 +1891,7 @@ public class AbstractionMainUIBottom : MonoBehaviour {
                 }
 
             }
-            if (controlLayer.buttonPressed.B)  //menu cancel interaction
+            if (controlLayer.buttonPressed.B && menuOpen)  //menu cancel interaction
             {
                 
 
@@ -2074,7 +2098,7 @@ public class AbstractionMainUIBottom : MonoBehaviour {
                     }
                     else if (currentSelectionSide == 1)
                     {
-                        if (selectedStorageRow < 22)
+                        if (selectedStorageRow < (gameManager.gameMode == 0 ? gameManager.itemBoxItemID.Length / 3 - 1 : 22))
                         {
                             selectedStorageRow++;
                         }

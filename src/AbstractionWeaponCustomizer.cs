@@ -444,8 +444,9 @@ public class AbstractionWeaponCustomizer : MonoBehaviour
 		}
 		
 		
+		ref int currency = ref (gameManager.gameMode == 0 ? ref gameManager.currencyMainPrimary : ref gameManager.currencyEXPrimary);
 		//Check if there's enough money
-		if (gameManager.currencyEXPrimary >= totalPrice)
+		if (currency >= totalPrice)
 		{
 			//If money, then proceed with the following stats...
 			//HERE BE BIG STATS BLOCK
@@ -455,7 +456,7 @@ public class AbstractionWeaponCustomizer : MonoBehaviour
 				if (controllableActor.itemInInventoryLevel1[selectedInventoryItem] < 10)
 				{
 					//Can upgrade no problem, proceed
-					gameManager.currencyEXPrimary -= totalPrice;
+					currency -= totalPrice;
 					//Upgrade stat
 					controllableActor.itemInInventoryLevel1[selectedInventoryItem] += 1;	
 					
@@ -469,7 +470,7 @@ public class AbstractionWeaponCustomizer : MonoBehaviour
 					if (gameManager.currencyUpgradeParts1 > 1)
 					{
 						//Has enough materials. Upgrade at a price.
-						gameManager.currencyEXPrimary -= totalPrice;
+						currency -= totalPrice;
 						gameManager.currencyUpgradeParts1 --;
 						controllableActor.itemInInventoryLevel1[selectedInventoryItem] += 1;							
 					
@@ -494,7 +495,7 @@ public class AbstractionWeaponCustomizer : MonoBehaviour
 				if (controllableActor.itemInInventoryLevel5[selectedInventoryItem] < 10)
 				{
 					//Can upgrade no problem, proceed
-					gameManager.currencyEXPrimary -= totalPrice;
+					currency -= totalPrice;
 					//Upgrade stat
 					controllableActor.itemInInventoryLevel5[selectedInventoryItem] += 1;		
 					
@@ -508,7 +509,7 @@ public class AbstractionWeaponCustomizer : MonoBehaviour
 					if (gameManager.currencyUpgradeParts5 > 1)
 					{
 						//Has enough materials. Upgrade at a price.
-						gameManager.currencyEXPrimary -= totalPrice;
+						currency -= totalPrice;
 						gameManager.currencyUpgradeParts5 --;
 						controllableActor.itemInInventoryLevel5[selectedInventoryItem] += 1;							
 					
@@ -533,7 +534,7 @@ public class AbstractionWeaponCustomizer : MonoBehaviour
 				if (controllableActor.itemInInventoryLevel3[selectedInventoryItem] < 10)
 				{
 					//Can upgrade no problem, proceed
-					gameManager.currencyEXPrimary -= totalPrice;
+					currency -= totalPrice;
 					//Upgrade stat
 					controllableActor.itemInInventoryLevel3[selectedInventoryItem] += 1;		
 					
@@ -547,7 +548,7 @@ public class AbstractionWeaponCustomizer : MonoBehaviour
 					if (gameManager.currencyUpgradeParts3 > 1)
 					{
 						//Has enough materials. Upgrade at a price.
-						gameManager.currencyEXPrimary -= totalPrice;
+						currency -= totalPrice;
 						gameManager.currencyUpgradeParts3 --;
 						controllableActor.itemInInventoryLevel3[selectedInventoryItem] += 1;							
 					
@@ -572,7 +573,7 @@ public class AbstractionWeaponCustomizer : MonoBehaviour
 				if (controllableActor.itemInInventoryLevel4[selectedInventoryItem] < 10)
 				{
 					//Can upgrade no problem, proceed
-					gameManager.currencyEXPrimary -= totalPrice;
+					currency -= totalPrice;
 					//Upgrade stat
 					controllableActor.itemInInventoryLevel4[selectedInventoryItem] += 1;	
 					
@@ -586,7 +587,7 @@ public class AbstractionWeaponCustomizer : MonoBehaviour
 					if (gameManager.currencyUpgradeParts4 > 1)
 					{
 						//Has enough materials. Upgrade at a price.
-						gameManager.currencyEXPrimary -= totalPrice;
+						currency -= totalPrice;
 						gameManager.currencyUpgradeParts4 --;
 						controllableActor.itemInInventoryLevel4[selectedInventoryItem] += 1;					
 					
@@ -611,7 +612,7 @@ public class AbstractionWeaponCustomizer : MonoBehaviour
 				if (controllableActor.itemInInventoryLevel2[selectedInventoryItem] < 10)
 				{
 					//Can upgrade no problem, proceed
-					gameManager.currencyEXPrimary -= totalPrice;
+					currency -= totalPrice;
 					//Upgrade stat
 					controllableActor.itemInInventoryLevel2[selectedInventoryItem] += 1;		
 					
@@ -625,7 +626,7 @@ public class AbstractionWeaponCustomizer : MonoBehaviour
 					if (gameManager.currencyUpgradeParts2 > 1)
 					{
 						//Has enough materials. Upgrade at a price.
-						gameManager.currencyEXPrimary -= totalPrice;
+						currency -= totalPrice;
 						gameManager.currencyUpgradeParts2 --;
 						controllableActor.itemInInventoryLevel2[selectedInventoryItem] += 1;							
 					
@@ -650,7 +651,7 @@ public class AbstractionWeaponCustomizer : MonoBehaviour
 				if (controllableActor.itemInInventoryLevel6[selectedInventoryItem] < 10)
 				{
 					//Can upgrade no problem, proceed
-					gameManager.currencyEXPrimary -= totalPrice;
+					currency -= totalPrice;
 					//Upgrade stat
 					controllableActor.itemInInventoryLevel6[selectedInventoryItem] += 1;		
 					
@@ -664,7 +665,7 @@ public class AbstractionWeaponCustomizer : MonoBehaviour
 					if (gameManager.currencyUpgradeParts6 > 1)
 					{
 						//Has enough materials. Upgrade at a price.
-						gameManager.currencyEXPrimary -= totalPrice;
+						currency -= totalPrice;
 						gameManager.currencyUpgradeParts6 --;
 						controllableActor.itemInInventoryLevel6[selectedInventoryItem] += 1;							
 					

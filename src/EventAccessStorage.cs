@@ -56,7 +56,7 @@ public class EventAccessStorage : MonoBehaviour
             {
                 if (inventoryStorage != null)
                 {
-                    inventoryStorage.OpenMenu(eventPrompt.controllableActor);
+                    inventoryStorage.OpenMenu(eventPrompt != null ? eventPrompt.controllableActor : gameManager.playerActor);
                     inventoryStorage.RefreshStorageDisplayData();
                 }
 

@@ -56,12 +56,9 @@ public class EventCustomizeWeapon : MonoBehaviour
             // just started event
             if (eventcore.eventStage == 0)
             {
-                if (weaponCustomizer != null)
-                {
-                    // do nothing
-                }
                 if (itemMenu != null)
                 {
+                    itemMenu.weaponCustomizer = weaponCustomizer;
                     if (itemMenu.menuOpen)
                     {
                         // close item menu first before opening this
@@ -75,12 +72,13 @@ public class EventCustomizeWeapon : MonoBehaviour
                     itemMenu.weaponCustomizerOpen = true;
 
                 }
-                if (eventPrompt.controllableActor != null)
+                AbstractionControllableActor actor = eventPrompt != null ? eventPrompt.controllableActor : eventcore.gameManager.playerActor;
+                if (actor != null)
                 {
                     // Cancelling the pending release keeps the lock from being lifted by an
                     // earlier scheduled call while the menu is open.
-                    eventPrompt.controllableActor.playerBehaviour.CancelInvoke("ReleaseInputLock");
-                    eventPrompt.controllableActor.playerBehaviour.inputLock = true;
+                    actor.playerBehaviour.CancelInvoke("ReleaseInputLock");
+                    actor.playerBehaviour.inputLock = true;
                 }
                 eventcore.timeToNextStep = 0.5f;
                 eventcore.eventStage = 1;

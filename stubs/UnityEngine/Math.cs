@@ -243,7 +243,7 @@ namespace UnityEngine
 	{
 		internal static System.Random generator = new System.Random();
 		public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
+		public static float Range(float min, float max) { return min + (float)(generator.Next() / (double)(int.MaxValue - 1)) * (max - min); }
 		public static float value { get { return (float)generator.NextDouble(); } }
 		public static void InitState(int seed) { generator = new System.Random(seed); }
 	}
