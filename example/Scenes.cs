@@ -127,12 +127,14 @@ public static class Scenes
 		cameraBehaviour.primaryCamera = Kit.Add<Camera>(player, "PlayerCamera");
 		cameraBehaviour.primaryCamera.tag = "MainCamera";
 		AbstractionPlayerCheckZone zone = Kit.Add<AbstractionPlayerCheckZone>(player, "CheckZone");
+		zone.tag = "CheckZone";
 		zone.transform.localPosition = new Vector3(0, 1, 1);
 		SphereCollider zoneCollider = zone.gameObject.AddComponent<SphereCollider>();
 		zoneCollider.isTrigger = true;
 		zone.collider = zoneCollider;
 		zone.controllableActor = actor;
 		actor.weaponHolderMelee = Kit.Object(player, "HandRight");
+		actor.weaponRight = actor.weaponHolderMelee;
 		actor.weaponHolderEmergency = Kit.Object(player, "HandLeft");
 		actor.IKHandleHandLeft = Kit.Object(player, "IKHandleHandLeft").transform;
 		actor.IKHandleHandRight = Kit.Object(player, "IKHandleHandRight").transform;

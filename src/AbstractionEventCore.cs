@@ -217,6 +217,10 @@ public class AbstractionEventCore : MonoBehaviour
 		}
 
 		// Return player to combat capable status
+		if (gameManager.playerController != null)
+		{
+			gameManager.playerController.controllableActor.hasEventActivated = false;
+		}
 		if (prompt.controllableActor != null)
 		{
 			prompt.controllableActor.hasEventActivated = false;
@@ -248,9 +252,14 @@ public class AbstractionEventCore : MonoBehaviour
 
 	public void TurnToFaceTarget()
 	{
+		CameraBehaviour cameraBehaviour = gameManager.playerController.cameraBehaviour;
+		Quaternion rotation = Quaternion.LookRotation(targetViewingObject.transform.position - cameraBehaviour.transform.position, Vector3.up);
+		cameraBehaviour.SetCameraRotation(Mathf.LerpAngle(cameraBehaviour.camAngleX, rotation.eulerAngles.y, rotationSpeed * Time.deltaTime));
 	}
 	
 	public void ReturnCameraToNormal()
 	{
+		CameraBehaviour cameraBehaviour = gameManager.playerController.cameraBehaviour;
+		cameraBehaviour.SetCameraRotation(Mathf.LerpAngle(cameraBehaviour.camAngleX, cameraBehaviour.transform.eulerAngles.y, rotationSpeed * Time.deltaTime));
 	}
 }

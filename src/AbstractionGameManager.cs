@@ -318,9 +318,9 @@ public class AbstractionGameManager : MonoBehaviour {
 	{
 		bool returnInfo = false;
 
-		if ((playerActor.equipMainSlotID != -1 && playerActor.itemInInventoryID[playerActor.equipMainSlotID] == inItemID) ||
+		if (playerActor != null && ((playerActor.equipMainSlotID != -1 && playerActor.itemInInventoryID[playerActor.equipMainSlotID] == inItemID) ||
 			(playerActor.equipSubSlotID != -1 && playerActor.itemInInventoryID[playerActor.equipSubSlotID] == inItemID) ||
-			(playerActor.equipEmergencySlotID != -1 && playerActor.itemInInventoryID[playerActor.equipEmergencySlotID] == inItemID))
+			(playerActor.equipEmergencySlotID != -1 && playerActor.itemInInventoryID[playerActor.equipEmergencySlotID] == inItemID)))
 		{
 			returnInfo = true;
 		}

@@ -83,7 +83,9 @@ namespace UnityEngine
 			Time.unscaledDeltaTime = deltaTime;
 			Time.deltaTime = deltaTime * Time.timeScale;
 			Time.time += Time.deltaTime;
-			foreach (MonoBehaviour m in Running()) if (!m.started) { m.started = true; CallStart(m); }
+			// Objects made by a Start get their own Start in the same frame, before any Update.
+			for (List<MonoBehaviour> pending = Running(); pending.Exists(m => !m.started); pending = Running())
+				foreach (MonoBehaviour m in pending) if (!m.started && !m.destroyed) { m.started = true; CallStart(m); }
 			foreach (MonoBehaviour m in Running()) if (m.started) Call(m, "Update");
 			RunInvokes();
 			RunCoroutines();
