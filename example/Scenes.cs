@@ -128,6 +128,7 @@ public static class Scenes
 		cameraBehaviour.primaryCamera.tag = "MainCamera";
 		AbstractionPlayerCheckZone zone = Kit.Add<AbstractionPlayerCheckZone>(player, "CheckZone");
 		zone.tag = "CheckZone";
+		zone.gameObject.layer = 2;
 		zone.transform.localPosition = new Vector3(0, 1, 1);
 		SphereCollider zoneCollider = zone.gameObject.AddComponent<SphereCollider>();
 		zoneCollider.isTrigger = true;

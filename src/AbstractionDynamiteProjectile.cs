@@ -121,6 +121,7 @@ public class AbstractionDynamiteProjectile : MonoBehaviour {
 		Invoke ("StopCollider", .3f);
 		Invoke ("DestroySelf", 1.5f);
 		Destroy (graphics);
+		allowRotation = false;
 	}
 
 	private void StopCollider(){
@@ -192,6 +193,7 @@ public class AbstractionDynamiteProjectile : MonoBehaviour {
 					StopCollider ();
 					Invoke ("DestroySelf", .75f);
 					Destroy(graphics);
+					allowRotation = false;
 				}
 			}
 		}

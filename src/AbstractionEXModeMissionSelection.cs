@@ -272,8 +272,7 @@ public class AbstractionEXModeMissionSelection : MonoBehaviour
             {
                 inMissionCard.imageStarRating[i].enabled = false;
 
-                // A score of s lights s - 1 stars, e.g. 4 lights stars 0 to 2; all four rows read
-                // EXEasyScore.
+                // A score of s lights s - 1 stars, e.g. 4 lights stars 0 to 2.
                 if (gameManager.EXEasyScore[currentSelection] - 1 > i)
                 {
                     inMissionCard.imageStarRating[i].enabled = true;
@@ -297,7 +296,7 @@ public class AbstractionEXModeMissionSelection : MonoBehaviour
             {
                 inMissionCard.imageStarRating[i].enabled = false;
 
-                if (gameManager.EXEasyScore[currentSelection] - 1 > i)
+                if (gameManager.EXNormalScore[currentSelection] - 1 > i)
                 {
                     inMissionCard.imageStarRating[i].enabled = true;
                 }
@@ -320,7 +319,7 @@ public class AbstractionEXModeMissionSelection : MonoBehaviour
             {
                 inMissionCard.imageStarRating[i].enabled = false;
 
-                if (gameManager.EXEasyScore[currentSelection] - 1 > i)
+                if (gameManager.EXHardScore[currentSelection] - 1 > i)
                 {
                     inMissionCard.imageStarRating[i].enabled = true;
                 }
@@ -343,7 +342,7 @@ public class AbstractionEXModeMissionSelection : MonoBehaviour
             {
                 inMissionCard.imageStarRating[i].enabled = false;
 
-                if (gameManager.EXEasyScore[currentSelection] - 1 > i)
+                if (gameManager.EXSpecialScore[currentSelection] - 1 > i)
                 {
                     inMissionCard.imageStarRating[i].enabled = true;
                 }

@@ -309,8 +309,6 @@ public class AbstractionOutfitChanger : MonoBehaviour {
 
 			//save everything
 			controllableActor.ApplyCharacterDataToGameData();
-
-			gameManager.currentCharacterID = selectedSlot;
 			
 			gameManager.nextRoomToLoad = "frontierFightersHub";
 			gameManager.spawnPointID = 1;

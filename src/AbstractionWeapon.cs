@@ -62,6 +62,11 @@ public class AbstractionWeapon : MonoBehaviour
         {
             this.hitBox.enabled = false;
         }
+        if (this.itemData != null)
+        {
+            this.startHitBoxDelay = this.itemData.startHitBoxDelay;
+            this.hitBoxLifespan = this.itemData.hitBoxLifespan;
+        }
         this.SetLaserVisiblity(false);
     }
 

@@ -51,7 +51,7 @@ public class EventChangeMission : MonoBehaviour
             {
                 if (missionSelection != null)
                 {
-                    missionSelection.OpenMenu(eventPrompt.controllableActor);
+                    missionSelection.OpenMenu(eventPrompt != null ? eventPrompt.controllableActor : eventcore.gameManager.playerActor);
                 }
 
                 // Wait briefly, then move to next stage.
