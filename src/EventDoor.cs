@@ -136,7 +136,7 @@ public class EventDoor : MonoBehaviour
                     {
                         eventcore.SetNewPrimaryText(string.Empty);
                     }
-
+                    eventcore.gameManager.manager_topUI.textBottom.text = string.Empty;
 
 
                     // A door with its input locked is neither toggled nor retitled, but the event
@@ -148,9 +148,8 @@ public class EventDoor : MonoBehaviour
                         {
                             openableDoor.OpenCloseDoor();
                         }
-                        // The state is read after the toggle, so CLOSED here pairs with the
-                        // "Close" title and the open sound as written.
-                        if (openableDoor.doorState == 0)
+                        // The state is read after the toggle: an open door offers "Close".
+                        if (openableDoor.doorState == 1)
                         {
                             eventPrompt.interactionTitle = "Close";
 
@@ -159,7 +158,7 @@ public class EventDoor : MonoBehaviour
                                 doorOpenSound.Play();
                             }
                         }
-                        else if (openableDoor.doorState == 1)
+                        else if (openableDoor.doorState == 0)
                         {
                             eventPrompt.interactionTitle = "Open";
 

@@ -66,28 +66,20 @@ public class EventDoorTeleport : MonoBehaviour
                     allowDoorOpen = true;
                 }
                 // key specified in inspector
-                if (requiredKeyItem != null)
-                {
-                    allowDoorOpen = false;
-                    if (eventcore.prompt.controllableActor.GetItemExistsInInventory(requiredKeyItem))
-                    {
-                        allowDoorOpen = true;
-                    }
-                }
                 else
                 {
 
-                    if (eventPrompt.controllableActor != null)
+                    if (eventcore.prompt.controllableActor != null)
                     {
                         // allow pass if key exists or stored switch is set to 'true'
-                        if (eventPrompt.controllableActor.GetItemExistsInInventory(requiredKeyItem) || (openedSwitchName != string.Empty && (eventcore.gameManager.GetSwitchStatusByName(openedSwitchName))))
+                        if (eventcore.prompt.controllableActor.GetItemExistsInInventory(requiredKeyItem) || (openedSwitchName != string.Empty && (eventcore.gameManager.GetSwitchStatusByName(openedSwitchName))))
                         {
                             eventcore.timeToNextStep = 0.1f;
                             eventcore.eventStage = 1;
                             allowDoorOpen = true;
                             if (removeKeyFromInventory)
                             {
-                                eventPrompt.controllableActor.RemoveItemFromInventory(requiredKeyItem);
+                                eventcore.prompt.controllableActor.RemoveItemFromInventory(requiredKeyItem);
                             }
                             // optional; set a specific switch to true; for locating later
                             if (openedSwitchName != string.Empty)
@@ -196,7 +188,7 @@ public class EventDoorTeleport : MonoBehaviour
                     // failed
                     else
                     {
-                        eventcore.prompt.controllableActor.playerBehaviour.inputLock = true;
+                        eventcore.prompt.controllableActor.playerBehaviour.inputLock = false;
                     }
 
                     eventcore.DeactivateEvent();
@@ -232,6 +224,7 @@ public class EventDoorTeleport : MonoBehaviour
                 {
                     if (!eventcore.eventIsActivated)
                     {
+                        eventcore.prompt.controllableActor = other.GetComponent<AbstractionControllableActor>();
                         eventcore.ActivateEvent();
                     }
                 }

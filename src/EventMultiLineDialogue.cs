@@ -80,8 +80,8 @@ public class EventMultiLineDialogue : MonoBehaviour
 
     private void ReleaseAimingDirection()
     {
-        eventPrompt.controllableActor.playerBehaviour.aim = false;
-        eventPrompt.controllableActor.isFighting = false;
+        eventcore.prompt.controllableActor.playerBehaviour.aim = false;
+        eventcore.prompt.controllableActor.isFighting = false;
     }
 
     private void ActivateCinemaCamera()
@@ -91,7 +91,7 @@ public class EventMultiLineDialogue : MonoBehaviour
             return;
         }
 
-        eventPrompt.controllableActor.playerBehaviour.aim = false;
+        eventcore.prompt.controllableActor.playerBehaviour.aim = false;
         SetOverrideCamera(0);
         cameraWasControlled = true;
     }
@@ -169,9 +169,9 @@ public class EventMultiLineDialogue : MonoBehaviour
         {
             eventStep = 0;
             cameraWasControlled = false;
-            if (eventPrompt.controllableActor.playerBehaviour.aim)
+            if (eventcore.prompt.controllableActor.playerBehaviour.aim)
             {
-                eventPrompt.controllableActor.playerBehaviour.aim = false;
+                eventcore.prompt.controllableActor.playerBehaviour.aim = false;
             }
 
             // Full cutscene setup (warp, music) runs only for the required character and only
@@ -192,9 +192,9 @@ public class EventMultiLineDialogue : MonoBehaviour
                 if (warpPlayerToPosition != null)
                 {
                     eventcore.prompt.controllableActor.transform.position = warpPlayerToPosition.transform.position;
-                    eventPrompt.controllableActor.playerBehaviour.cameraBehaviour.SetCameraRotation(warpPlayerToPosition.transform.eulerAngles.y);
-                    eventPrompt.controllableActor.playerBehaviour.aim = true;
-                    eventPrompt.controllableActor.playerBehaviour.SnapRotationToCamera();
+                    eventcore.prompt.controllableActor.playerBehaviour.cameraBehaviour.SetCameraRotation(warpPlayerToPosition.transform.eulerAngles.y);
+                    eventcore.prompt.controllableActor.playerBehaviour.aim = true;
+                    eventcore.prompt.controllableActor.playerBehaviour.SnapRotationToCamera();
                 }
 
                 if (stopMusicOnStart)
@@ -239,7 +239,7 @@ public class EventMultiLineDialogue : MonoBehaviour
         }
 
         ReleaseAimingDirection();
-        eventPrompt.controllableActor.isFighting = false;
+        eventcore.prompt.controllableActor.isFighting = false;
         bool flag2 = true;
         if (requiredCharacter != -1 && gameManager.currentCharacterID != requiredCharacter)
         {
@@ -500,6 +500,7 @@ public class EventMultiLineDialogue : MonoBehaviour
 
         if (eventPrompt == null && other.tag == "Player" && eventcore != null && eventcore.gameManager != null && !eventcore.eventIsActivated)
         {
+            eventcore.prompt.controllableActor = other.GetComponent<AbstractionControllableActor>();
             eventcore.ActivateEvent();
         }
     }
@@ -508,7 +509,7 @@ public class EventMultiLineDialogue : MonoBehaviour
     {
         // Any camera override zone the player is in is closed first so it cannot fight the
         // cutscene camera.
-        eventPrompt.controllableActor.playerBehaviour.aim = false;
+        eventcore.prompt.controllableActor.playerBehaviour.aim = false;
         if (eventcore.prompt.controllableActor.currentCameraOverrideZone != null)
         {
             eventcore.prompt.controllableActor.currentCameraOverrideZone.CloseExternally();
