@@ -896,6 +896,11 @@ public class AbstractionControllableActor : MonoBehaviour
 
 						gameManager.PlayEffect(collider.ClosestPoint(transform.position), new Quaternion(0, 0, 0, 0), damageZone.damageEffectType);
 						damageZone.PlaySoundEffectHit();
+
+						if (damageZone.isRadiationType)
+						{
+							currentStatusCondition = 1;
+						}
 					}
 				}
 			}
@@ -955,7 +960,7 @@ public class AbstractionControllableActor : MonoBehaviour
 								// Pending grapple-end invokes from an earlier grapple are
 								// cancelled so they cannot end this new one.
 								CancelInvoke("EndGrappling");
-								CancelInvoke("BreakGrapplingExternally");
+								playerBehaviour.CancelInvoke("BreakGrapplingExternally");
 
 								playerBehaviour.playerAnimator.ResetTrigger("RecoverFromEmergency");
 
@@ -1431,7 +1436,7 @@ public class AbstractionControllableActor : MonoBehaviour
 	{
 		playerBehaviour.inputLock = true;
 		invincible = true;
-		playerBehaviour.CancelInvoke("EndInvincibility");
+		CancelInvoke("EndInvincibility");
 		playerBehaviour.CancelInvoke("ReleaseInputLock");
 
 		if (fadeManager == null)

@@ -59,7 +59,7 @@ public class AbstractionEXModeEnemyGenerator : MonoBehaviour
     {
         // Spawning stops for good here, since returning skips the Invoke that reschedules the next
         // attempt.
-        if (currentEnemyGenerationCount >= gameManager.EXModeCurrentEnemyCount) return;
+        if (currentEnemyGenerationCount >= gameManager.EXModeEnemyKOCountTarget) return;
 
         if (gameManager.EXModeCurrentEnemyCount <= gameManager.EXModeMaximumEnemyCount)
         {

@@ -381,11 +381,11 @@ public class AbstractionEnemy : MonoBehaviour {
 		
 			currentHealth -= inDamage;
 
-			if (!audioGrowl.isPlaying)
+			if (audioGrowl.isPlaying)
 			{
 				audioGrowl.Stop();
 			}
-			if (!audioAttack.isPlaying)
+			if (audioAttack.isPlaying)
 			{
 				audioAttack.Stop();
 			}
@@ -605,11 +605,11 @@ public class AbstractionEnemy : MonoBehaviour {
 		waitingForAttackCooldown = false;
 		if (canAttack)
 		{
-			if (!audioGrowl.isPlaying)
+			if (audioGrowl.isPlaying)
 			{
 				audioGrowl.Stop();
 			}
-			if (!audioAttack.isPlaying)
+			if (audioAttack.isPlaying)
 			{
 				audioAttack.Stop();
 			}
@@ -662,7 +662,7 @@ public class AbstractionEnemy : MonoBehaviour {
 	public void EnableSpecialAttackPrompt(float displayTime)
 	{
 		mainCamera = null;
-		if (mainCamera)
+		if (!mainCamera)
 		{
 			mainCamera = gameManager.playerActor.playerBehaviour.cameraBehaviour.primaryCamera;
 		}
@@ -719,7 +719,7 @@ public class AbstractionEnemy : MonoBehaviour {
 		behaviorMode = 2;
 		temporaryMovementLock = true;
 
-		if (!audioGrowl.isPlaying)
+		if (audioGrowl.isPlaying)
 		{
 			audioGrowl.Stop();
 		}
@@ -794,7 +794,7 @@ public class AbstractionEnemy : MonoBehaviour {
 		{
 			// Individual item drop?
 			rngRol = Mathf.RoundToInt(Random.Range(0f, 100f));
-			if (rngRol <= (itemDropRate*100))
+			if (rngRol <= (itemDropRateItem*100))
 			{
 				GameObject money = Instantiate(Resources.Load("PropPrefabs/eventMoneyPickup")) as GameObject;
 				money.transform.position = transform.position + new Vector3(0f, 0.7f, 0f);

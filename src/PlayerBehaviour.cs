@@ -50,6 +50,7 @@ public class PlayerBehaviour : MonoBehaviour
 	Transform climbBase, climbTop, climbStopOff;
 	float climbProgress;
 	EventInteractivePrompt activatedPrompt;
+	AbstractionSoundZone soundZone;
 	AbstractionEnemy specialAttackTarget;
 
 	void Awake()
@@ -83,6 +84,7 @@ public class PlayerBehaviour : MonoBehaviour
 		}
 
 		characterController = GetComponent<CharacterController>();
+		soundZone = GetComponentInChildren<AbstractionSoundZone>();
 	}
 
 	void Update()
@@ -267,6 +269,13 @@ public class PlayerBehaviour : MonoBehaviour
 		}
 
 		playerAnimator.SetInteger("Speed", speedAnimation);
+
+		// Moving makes noise that idle enemies in the sound zone hear: running furthest, crouching least.
+		if (soundZone != null)
+		{
+			soundZone.isActivated = speedAnimation > 0;
+			soundZone.SetRange(speedAnimation == 0 ? 0 : crouch ? controllableActor.soundRangeCrawl : speedAnimation == 2 ? controllableActor.soundRangeRun : controllableActor.soundRangeWalk);
+		}
 		playerAnimator.SetBool("Crouch", crouch);
 
 		if (characterController.isGrounded)
