@@ -23,6 +23,7 @@ public class J25 : Scene
 		manager = Game();
 		manager.gameMode = 1;
 		WorldRig.Room(Vector3.zero);
+		StandIn.RegisterResource("PropPrefabs/eventMoneyPickup", StandIn.Prefab("eventMoneyPickup"));
 	}
 
 	static int Enemies() { return Object.FindObjectsOfType<AbstractionEnemy>().Length; }
