@@ -17,7 +17,7 @@ public static class Scenes
 		StandIn.RegisterScene("loadNextSceneEmpty", () => new GameObject("Loader").AddComponent<AbstractionEmptySceneLoader>());
 		StandIn.RegisterScene("loadNextScene", BuildLoader);
 		StandIn.RegisterScene("sceneLoader", () => new GameObject("SceneLoader").AddComponent<managerSceneLoader>());
-		foreach (string room in Rooms) StandIn.RegisterScene(room, () => BuildRoom(room, 0, Vector3.zero, 0f));
+		foreach (string room in Rooms) StandIn.RegisterScene(room, () => { BuildRoom(room, 0, Vector3.zero, 0f); ItemMenu(); });
 		StandIn.RegisterResource("PlayerPrefabs/PlayerRominic1", PlayerPrefab());
 	}
 
@@ -104,6 +104,42 @@ public static class Scenes
 		spawn.transform.position = spawnPosition;
 		spawn.transform.eulerAngles = new Vector3(0, spawnYaw, 0);
 		return room;
+	}
+
+	// A room's HUD bottom as its scene holds it: the item menu with its inventory slots, action and
+	// equip lists, and the storage box beside it.
+	public static AbstractionMainUIBottom ItemMenu()
+	{
+		GameObject hud = Kit.Object(null, "HUDBottom");
+		AbstractionInventoryStorage storage = Kit.Fill(Kit.Add<AbstractionInventoryStorage>(hud, "Storage"));
+		storage.storageSlots = Slots(storage.gameObject, "storageSlot", 69);
+		storage.rectTransformSlots = new RectTransform[69];
+		for (int i = 0; i < 69; i++) storage.rectTransformSlots[i] = storage.storageSlots[i].gameObject.AddComponent<RectTransform>();
+		AbstractionMainUIBottom menu = Kit.Fill(Kit.Add<AbstractionMainUIBottom>(hud, "ItemMenu"));
+		menu.storage = storage;
+		menu.inventorySlots = Slots(menu.gameObject, "inventorySlot", 15);
+		menu.inventoryRectTransforms = new RectTransform[15];
+		menu.inventoryButton = new GameObject[15];
+		for (int i = 0; i < 15; i++)
+		{
+			menu.inventoryRectTransforms[i] = menu.inventorySlots[i].gameObject.AddComponent<RectTransform>();
+			menu.inventoryButton[i] = Kit.Object(menu.gameObject, "inventoryButton" + i);
+		}
+		menu.actionRectTransforms = Kit.Many<RectTransform>(menu.actionButton, "actionSlot", 4);
+		menu.actionButtons = new GameObject[4];
+		for (int i = 0; i < 4; i++) menu.actionButtons[i] = menu.actionRectTransforms[i].gameObject;
+		menu.selectEquipOptionsRectTransforms = Kit.Many<RectTransform>(menu.selectEquipOptionsButton, "equipOption", 2);
+		menu.equipMainSlot = Slots(menu.gameObject, "equipMain", 1)[0];
+		menu.equipSecondSlot = Slots(menu.gameObject, "equipSub", 1)[0];
+		menu.equipEmergencySlot = Slots(menu.gameObject, "equipEmergency", 1)[0];
+		return menu;
+	}
+
+	static AbstractionInventorySlot[] Slots(GameObject parent, string name, int count)
+	{
+		AbstractionInventorySlot[] slots = Kit.Many<AbstractionInventorySlot>(parent, name, count);
+		foreach (AbstractionInventorySlot slot in slots) Kit.Fill(slot);
+		return slots;
 	}
 
 	// The player prefab: controller, actor, character controller, camera rig, animator, IK and the

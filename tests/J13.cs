@@ -28,7 +28,7 @@ public static class PlayerRig
 		// The HUD comes a frame after the room, when the player it reads is there.
 		StandIn.Build(() => Scenes.BuildRoom("gameplayRangerStation", 0, position, yaw));
 		StandIn.Step();
-		StandIn.Build(Hud);
+		StandIn.Build(() => menu = Scenes.ItemMenu());
 		StandIn.Run(0.5f);
 		player = manager.playerController;
 		actor = player.controllableActor;
@@ -120,36 +120,6 @@ public static class PlayerRig
 		if (item.itemName == "Stone") { hitBox.radius = 0.3f; projectile.baseCollider = hitBox; projectile.isExplosive = false; }
 		else { hitBox.radius = 3f; hitBox.enabled = false; projectile.explosionCollider = hitBox; }
 		return prefab;
-	}
-
-	// The item menu of the room's HUD, with the slots its code indexes.
-	static void Hud()
-	{
-		GameObject hud = Kit.Object(null, "HUDBottom");
-		menu = Kit.Fill(Kit.Add<AbstractionMainUIBottom>(hud, "ItemMenu"));
-		menu.storage = Kit.Fill(Kit.Add<AbstractionInventoryStorage>(hud, "Storage"));
-		menu.inventorySlots = Slots(menu.gameObject, "inventorySlot", 15);
-		menu.inventoryRectTransforms = new RectTransform[15];
-		menu.inventoryButton = new GameObject[15];
-		for (int i = 0; i < 15; i++)
-		{
-			menu.inventoryRectTransforms[i] = menu.inventorySlots[i].gameObject.AddComponent<RectTransform>();
-			menu.inventoryButton[i] = menu.inventorySlots[i].gameObject;
-		}
-		menu.actionRectTransforms = Kit.Many<RectTransform>(menu.actionButton, "actionSlot", 4);
-		menu.actionButtons = new GameObject[4];
-		for (int i = 0; i < 4; i++) menu.actionButtons[i] = menu.actionRectTransforms[i].gameObject;
-		menu.selectEquipOptionsRectTransforms = Kit.Many<RectTransform>(menu.selectEquipOptionsButton, "equipOption", 2);
-		menu.equipMainSlot = Slots(menu.gameObject, "equipMain", 1)[0];
-		menu.equipSecondSlot = Slots(menu.gameObject, "equipSub", 1)[0];
-		menu.equipEmergencySlot = Slots(menu.gameObject, "equipEmergency", 1)[0];
-	}
-
-	static AbstractionInventorySlot[] Slots(GameObject parent, string name, int count)
-	{
-		AbstractionInventorySlot[] slots = Kit.Many<AbstractionInventorySlot>(parent, name, count);
-		foreach (AbstractionInventorySlot slot in slots) Kit.Fill(slot);
-		return slots;
 	}
 }
 

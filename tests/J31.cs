@@ -21,17 +21,7 @@ public class J31 : Scene
 		for (int i = 0; i < carried.Length; i++) { manager.storyGameCharacterData[0].itemInInventoryID[i] = carried[i]; manager.storyGameCharacterData[0].itemInInventoryQuantity[i] = 1; }
 		StandIn.Run(0.04f);
 		// The menu joins once the player has spawned: its Update reads the player actor from its first frame.
-		StandIn.Build(() =>
-		{
-			AbstractionMainUIBottom menu = Kit.Fill(Kit.Add<AbstractionMainUIBottom>(null, "ItemMenu"));
-			menu.inventorySlots = Kit.Many<AbstractionInventorySlot>(menu.gameObject, "slot", 15);
-			foreach (AbstractionInventorySlot slot in menu.inventorySlots) Kit.Fill(slot);
-			menu.inventoryButton = new GameObject[15];
-			menu.inventoryRectTransforms = new RectTransform[15];
-			for (int i = 0; i < 15; i++) menu.inventoryRectTransforms[i] = (menu.inventoryButton[i] = menu.inventorySlots[i].gameObject).AddComponent<RectTransform>();
-			menu.equipMainSlot = menu.equipSecondSlot = menu.equipEmergencySlot = Kit.Fill(Kit.Add<AbstractionInventorySlot>(menu.gameObject, "equip"));
-			menu.actionRectTransforms = Kit.Many<RectTransform>(menu.actionButton, "action", 4);
-		});
+		StandIn.Build(() => Scenes.ItemMenu());
 		StandIn.Run(0.2f);
 	}
 

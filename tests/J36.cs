@@ -27,17 +27,7 @@ public class J36 : Scene
 		});
 		manager = AbstractionGameManager.Instance;
 		StandIn.Run(0.04f);
-		if (itemMenu) StandIn.Build(() =>
-		{
-			AbstractionMainUIBottom menu = Kit.Fill(Kit.Add<AbstractionMainUIBottom>(null, "ItemMenu"));
-			menu.inventorySlots = Kit.Many<AbstractionInventorySlot>(menu.gameObject, "slot", 15);
-			foreach (AbstractionInventorySlot slot in menu.inventorySlots) Kit.Fill(slot);
-			menu.inventoryButton = new GameObject[15];
-			menu.inventoryRectTransforms = new RectTransform[15];
-			for (int i = 0; i < 15; i++) menu.inventoryRectTransforms[i] = (menu.inventoryButton[i] = menu.inventorySlots[i].gameObject).AddComponent<RectTransform>();
-			menu.equipMainSlot = menu.equipSecondSlot = menu.equipEmergencySlot = Kit.Fill(Kit.Add<AbstractionInventorySlot>(menu.gameObject, "equip"));
-			menu.actionRectTransforms = Kit.Many<RectTransform>(menu.actionButton, "action", 4);
-		});
+		if (itemMenu) StandIn.Build(() => Scenes.ItemMenu());
 		StandIn.Run(0.16f);
 		Walk(0.5f);
 	}

@@ -22,40 +22,11 @@ public static class ItemMenuRig
 		AbstractionCore.Instance.databaseSkills = new[] { none };
 		StandIn.Build(() =>
 		{
-			GameObject hud = Kit.Object(null, "HUDBottom");
-			storage = Kit.Fill(Kit.Add<AbstractionInventoryStorage>(hud, "Storage"));
-			storage.storageSlots = Slots(storage.gameObject, "storageSlot", 69);
-			storage.rectTransformSlots = Rects(storage.storageSlots);
-			menu = Kit.Fill(Kit.Add<AbstractionMainUIBottom>(hud, "ItemMenu"));
-			menu.storage = storage;
-			menu.inventorySlots = Slots(menu.gameObject, "inventorySlot", 15);
-			menu.inventoryRectTransforms = Rects(menu.inventorySlots);
-			menu.inventoryButton = new GameObject[15];
-			for (int i = 0; i < 15; i++) menu.inventoryButton[i] = Kit.Object(menu.gameObject, "inventoryButton" + i);
-			menu.actionRectTransforms = Kit.Many<RectTransform>(menu.actionButton, "actionSlot", 4);
-			menu.actionButtons = new GameObject[4];
-			for (int i = 0; i < 4; i++) menu.actionButtons[i] = menu.actionRectTransforms[i].gameObject;
-			menu.selectEquipOptionsRectTransforms = Kit.Many<RectTransform>(menu.selectEquipOptionsButton, "equipOption", 2);
-			menu.equipMainSlot = Slots(menu.gameObject, "equipMain", 1)[0];
-			menu.equipSecondSlot = Slots(menu.gameObject, "equipSub", 1)[0];
-			menu.equipEmergencySlot = Slots(menu.gameObject, "equipEmergency", 1)[0];
+			menu = Scenes.ItemMenu();
+			storage = menu.storage;
 			actor = Object.Instantiate(Scenes.PlayerPrefab()).GetComponent<AbstractionControllableActor>();
 		});
 		StandIn.Run(0.2f);
-	}
-
-	static AbstractionInventorySlot[] Slots(GameObject parent, string name, int count)
-	{
-		AbstractionInventorySlot[] slots = Kit.Many<AbstractionInventorySlot>(parent, name, count);
-		foreach (AbstractionInventorySlot slot in slots) Kit.Fill(slot);
-		return slots;
-	}
-
-	static RectTransform[] Rects(AbstractionInventorySlot[] slots)
-	{
-		RectTransform[] rects = new RectTransform[slots.Length];
-		for (int i = 0; i < slots.Length; i++) rects[i] = slots[i].gameObject.AddComponent<RectTransform>();
-		return rects;
 	}
 }
 
