@@ -173,6 +173,14 @@ public static class Scenes
 		actor.weaponHolderMelee = Kit.Object(player, "HandRight");
 		actor.weaponRight = actor.weaponHolderMelee;
 		actor.weaponHolderEmergency = Kit.Object(player, "HandLeft");
+		actor.footstepAudioSources = new[] { Kit.Add<AudioSource>(player, "Footsteps") };
+		behaviour.grapplerPosition = Kit.Object(player, "GrapplerPosition");
+		behaviour.grapplerPosition.transform.localPosition = new Vector3(0, 0, 0.6f);
+		SphereCollider sound = Kit.Add<SphereCollider>(player, "SoundZone");
+		sound.isTrigger = true;
+		sound.radius = 0f;
+		sound.gameObject.layer = 19;
+		sound.gameObject.AddComponent<AbstractionSoundZone>();
 		actor.IKHandleHandLeft = Kit.Object(player, "IKHandleHandLeft").transform;
 		actor.IKHandleHandRight = Kit.Object(player, "IKHandleHandRight").transform;
 		foreach (string holder in new[] { "IKContainerBody", "IKContainerHandLeft", "IKContainerHandRight" })

@@ -1,32 +1,15 @@
 using UnityEngine;
 using Xunit;
 
-// The world's scene data for J21-J30: the player prefab with its sound zone, grapple hold, hand mount and
-// footstep sources; a room that spawns it; an enemy as its prefab holds it.
+// The world's scene data for J21-J30: a room that spawns the player; an enemy as its prefab holds it.
 public static class WorldRig
 {
 	public static AbstractionFadeTransitionManager fade;
 
-	public static GameObject PlayerPrefab()
-	{
-		GameObject player = Scenes.PlayerPrefab();
-		AbstractionControllableActor actor = player.GetComponent<AbstractionControllableActor>();
-		actor.weaponRight = actor.weaponHolderMelee;
-		actor.footstepAudioSources = new[] { Kit.Add<AudioSource>(player, "Footsteps") };
-		player.GetComponent<PlayerBehaviour>().grapplerPosition = Kit.Object(player, "GrapplerPosition");
-		player.GetComponent<PlayerBehaviour>().grapplerPosition.transform.localPosition = new Vector3(0, 0, 0.6f);
-		SphereCollider sound = Kit.Add<SphereCollider>(player, "SoundZone");
-		sound.isTrigger = true;
-		sound.radius = 0f;
-		sound.gameObject.layer = 19;
-		sound.gameObject.AddComponent<AbstractionSoundZone>();
-		return player;
-	}
-
 	// A room at the origin whose spawn point puts the player at position; returns the spawned player.
 	public static PlayerBehaviour Room(Vector3 position)
 	{
-		StandIn.RegisterResource("PlayerPrefabs/PlayerRominic1", PlayerPrefab());
+		StandIn.RegisterResource("PlayerPrefabs/PlayerRominic1", Scenes.PlayerPrefab());
 		StandIn.Build(() => { Scenes.BuildRoom("room", 0, position, 0f); fade = Scenes.FadeManager(); });
 		StandIn.Run(0.1f);
 		return AbstractionGameManager.Instance.playerController;
