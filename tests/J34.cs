@@ -6,15 +6,10 @@ public class J34 : Scene
 	AbstractionGameManager manager;
 	AbstractionControllableActor actor { get { return manager.playerActor; } }
 
-	// Boot objects and a room whose player spawns at the origin facing +z; the prefab's check zone is tagged
-	// "CheckZone" as Event003/Event007 read it.
+	// Boot objects and a room whose player spawns at the origin facing +z.
 	void Boot(System.Action room, params int[] carried)
 	{
 		Scenes.RegisterAll();
-		GameObject prefab = Scenes.PlayerPrefab();
-		prefab.transform.Find("CheckZone").gameObject.tag = "CheckZone";
-		StandIn.RegisterResource("PlayerPrefabs/PlayerRominic1", prefab);
-		StandIn.RegisterScene("sceneLoader", () => new GameObject("Loader").AddComponent<managerSceneLoader>());
 		StandIn.Build(() =>
 		{
 			Scenes.BuildBoot();
