@@ -42,10 +42,6 @@ public class J27 : Scene
 		StandIn.Run(0.2f);
 	}
 
-	void PressA()
-	{
-		manager.controlLayer.pushButtonA(); StandIn.Step(); manager.controlLayer.releaseButtonA(); StandIn.Step();
-	}
 
 	[Fact]
 	public void DoorOpensOnAAndClosesAgain()
@@ -53,7 +49,7 @@ public class J27 : Scene
 		Boot(false);
 		Assert.False(behind.activeSelf);
 		Assert.Equal("Open", manager.manager_topUI.textInteraction.text);
-		PressA();
+		Press("A");
 		StandIn.Run(1f);
 		Assert.Equal(1, door.openableDoor.doorState);
 		Assert.Contains("OpenDoor", door.openableDoor.doorAnimator.triggers);
@@ -62,7 +58,7 @@ public class J27 : Scene
 		Assert.False(manager.playerActor.hasEventActivated);
 		// The prompt waits out its 6 s delay before it offers the door again.
 		StandIn.Run(5.5f);
-		PressA();
+		Press("A");
 		StandIn.Run(1f);
 		Assert.Equal(0, door.openableDoor.doorState);
 		Assert.False(behind.activeSelf);
@@ -75,7 +71,7 @@ public class J27 : Scene
 		door.removeKeyFromInventory = true;
 		manager.playerActor.itemInInventoryID[3] = 2;
 		manager.playerActor.itemInInventoryQuantity[3] = 1;
-		PressA();
+		Press("A");
 		StandIn.Run(1f);
 		Assert.Equal(1, door.openableDoor.doorState);
 		Assert.False(manager.playerActor.GetItemExistsInInventory(door.requiredKeyItem));
@@ -86,7 +82,7 @@ public class J27 : Scene
 	public void DoorWithoutItsKeyShowsTheLockedMessageUntilItsSwitchIsSet()
 	{
 		Boot(true);
-		PressA();
+		Press("A");
 		StandIn.Run(1f);
 		Assert.Equal("It's locked.", manager.manager_topUI.textBottom.text);
 		Assert.True(door.doorLockedSound.isPlaying);
@@ -98,7 +94,7 @@ public class J27 : Scene
 		Assert.False(manager.playerActor.hasEventActivated);
 		manager.SetSwitchStatusByName("ZChouseBlackedOut", true);
 		StandIn.Run(1f);
-		PressA();
+		Press("A");
 		StandIn.Run(1f);
 		Assert.Equal(1, door.openableDoor.doorState);
 	}

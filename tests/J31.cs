@@ -9,16 +9,7 @@ public class J31 : Scene
 	// Boot objects, a room whose player spawns at the origin facing +z, and the room's item menu HUD.
 	void Boot(System.Action room, params int[] carried)
 	{
-		Scenes.RegisterAll();
-		StandIn.Build(() =>
-		{
-			Scenes.BuildBoot();
-			Object.FindObjectOfType<AbstractionInitialize>().gameObject.SetActive(false);
-			Scenes.BuildRoom("gameplayRangerStation", 0, Vector3.zero, 0f);
-			room();
-		});
-		manager = AbstractionGameManager.Instance;
-		for (int i = 0; i < carried.Length; i++) { manager.storyGameCharacterData[0].itemInInventoryID[i] = carried[i]; manager.storyGameCharacterData[0].itemInInventoryQuantity[i] = 1; }
+		manager = Room(room, carried);
 		StandIn.Run(0.04f);
 		// The menu joins once the player has spawned: its Update reads the player actor from its first frame.
 		StandIn.Build(() => Scenes.ItemMenu());

@@ -9,16 +9,7 @@ public class J34 : Scene
 	// Boot objects and a room whose player spawns at the origin facing +z.
 	void Boot(System.Action room, params int[] carried)
 	{
-		Scenes.RegisterAll();
-		StandIn.Build(() =>
-		{
-			Scenes.BuildBoot();
-			Object.FindObjectOfType<AbstractionInitialize>().gameObject.SetActive(false);
-			Scenes.BuildRoom("gameplayRangerStation", 0, Vector3.zero, 0f);
-			room();
-		});
-		manager = AbstractionGameManager.Instance;
-		for (int i = 0; i < carried.Length; i++) { manager.storyGameCharacterData[0].itemInInventoryID[i] = carried[i]; manager.storyGameCharacterData[0].itemInInventoryQuantity[i] = 1; }
+		manager = Room(room, carried);
 		StandIn.Run(0.1f);
 	}
 
@@ -34,9 +25,7 @@ public class J34 : Scene
 		return go;
 	}
 
-	void PressA() { manager.controlLayer.pushButtonA(); StandIn.Step(); manager.controlLayer.releaseButtonA(); StandIn.Step(); }
 
-	void Walk(float seconds) { manager.controlLayer.ControlStickLeft = new Vector2(0, 1); StandIn.Run(seconds); manager.controlLayer.ControlStickLeft = Vector2.zero; }
 
 	[Fact]
 	public void GearBagPromptEquipsTheBagAndLoadsTheTrailhead()
@@ -45,7 +34,7 @@ public class J34 : Scene
 		manager.SetSwitchStatusByName("ronnie checks grandpa box 1", true);
 		StandIn.Run(1.5f);
 		Assert.Equal("Bag", manager.manager_topUI.textInteraction.text);
-		PressA();
+		Press("A");
 		StandIn.Run(1.1f);
 		Assert.True(manager.GetSwitchStatusByName("get gear"));
 		Assert.Equal("This looks like your bag. It's full of your equipment.", manager.manager_topUI.textBottom.text);
@@ -103,11 +92,11 @@ public class J34 : Scene
 		}, 2, 3);
 		Walk(0.6f);
 		Assert.Equal("Box", manager.manager_topUI.textInteraction.text);
-		PressA();
+		Press("A");
 		Assert.False(box.GetComponent<AbstractionEventCore>().eventIsActivated || box.GetComponent<EventInteractivePrompt>().promptActivated);
 		actor.EquipWeaponSub(0);
 		StandIn.Run(1f);
-		PressA();
+		Press("A");
 
 		StandIn.Run(1.1f);
 		Assert.Equal("This is one of grandpa's toolboxes. The rusted key fits the lock.", manager.manager_topUI.textBottom.text);

@@ -8,7 +8,6 @@ public class J35 : Scene
 	void Boot(System.Action room)
 	{
 		Scenes.RegisterAll();
-		StandIn.RegisterScene("sceneLoader", () => new GameObject("Loader").AddComponent<managerSceneLoader>());
 		StandIn.Build(() =>
 		{
 			Scenes.BuildBoot();

@@ -29,15 +29,7 @@ public class J36 : Scene
 		StandIn.Run(0.04f);
 		if (itemMenu) StandIn.Build(() => Scenes.ItemMenu());
 		StandIn.Run(0.16f);
-		Walk(0.5f);
-	}
-
-	void Walk(float seconds)
-	{
-		manager.controlLayer.ControlStickLeft = new Vector2(0, 1);
-		StandIn.Run(seconds);
-		manager.controlLayer.ControlStickLeft = Vector2.zero;
-		StandIn.Run(0.1f);
+		Walk(0.5f, 0.1f);
 	}
 
 	static EventMultiLineDialogue Dialogue(GameObject go, bool prompt)
@@ -50,10 +42,6 @@ public class J36 : Scene
 		return talk;
 	}
 
-	void PressA()
-	{
-		manager.controlLayer.pushButtonA(); StandIn.Step(); manager.controlLayer.releaseButtonA(); StandIn.Step();
-	}
 
 	void AssertFreed()
 	{
@@ -78,7 +66,7 @@ public class J36 : Scene
 			talk.deactivateOnFinish = new[] { hidden };
 		});
 		Assert.Equal("Talk", manager.manager_topUI.textInteraction.text);
-		PressA();
+		Press("A");
 		StandIn.Run(0.3f);
 		Assert.Equal("Hey, you made it.", manager.manager_topUI.textBottom.text);
 		Assert.True(manager.playerController.inputLock && manager.displayCinematicBars);
@@ -98,7 +86,7 @@ public class J36 : Scene
 	public void MultiLineDialogueWithoutPromptStartsOnContact()
 	{
 		Boot(go => { Dialogue(go, false); go.GetComponent<AbstractionEventCore>().onlyTriggerDialogueOnce = true; }, false);
-		Walk(0.5f);
+		Walk(0.5f, 0.1f);
 		Assert.Equal("Hey, you made it.", manager.manager_topUI.textBottom.text);
 		StandIn.Run(4.2f);
 		Assert.True(manager.GetSwitchStatusByName("intro talk to ronnie"));
@@ -118,7 +106,7 @@ public class J36 : Scene
 			core.itemSwitchID = 7;
 			Dialogue(go, true).objectActivateRequiresItemPickup = true;
 		}, true, true);
-		PressA();
+		Press("A");
 		StandIn.Run(4.2f);
 		Assert.Equal(3, manager.playerActor.itemInInventoryID[0]);
 		Assert.Equal(1, manager.gameItemPickupCondition[7]);
@@ -136,9 +124,9 @@ public class J36 : Scene
 			talk.onlyUseMultiLinesOnce = true;
 			talk.singleDialogueText = "Go on ahead.";
 		});
-		PressA();
+		Press("A");
 		StandIn.Run(8f);
-		PressA();
+		Press("A");
 		StandIn.Run(0.3f);
 		Assert.Equal("Go on ahead.", manager.manager_topUI.textBottom.text);
 		StandIn.Run(4.2f);

@@ -39,21 +39,9 @@ public class J37 : Scene
 		});
 		manager = AbstractionGameManager.Instance;
 		StandIn.Run(0.2f);
-		Walk(0.5f);
+		Walk(0.5f, 0.1f);
 	}
 
-	void Walk(float seconds)
-	{
-		manager.controlLayer.ControlStickLeft = new Vector2(0, 1);
-		StandIn.Run(seconds);
-		manager.controlLayer.ControlStickLeft = Vector2.zero;
-		StandIn.Run(0.1f);
-	}
-
-	void PressA()
-	{
-		manager.controlLayer.pushButtonA(); StandIn.Step(); manager.controlLayer.releaseButtonA(); StandIn.Step();
-	}
 
 	void AssertLoaded(string scene)
 	{
@@ -69,7 +57,7 @@ public class J37 : Scene
 		Boot(true);
 		Assert.Equal("Enter", manager.manager_topUI.textInteraction.text);
 		manager.playerActor.currentHealth = 70;
-		PressA();
+		Press("A");
 		StandIn.Run(1f);
 		Assert.True(Object.FindObjectOfType<AbstractionFadeTransitionManager>().fadeGroup.alpha > 0.5f);
 		Assert.Empty(StandIn.LoadedScenes);
@@ -82,7 +70,7 @@ public class J37 : Scene
 	{
 		Boot(true);
 		door.requiredKeyItem = AbstractionCore.Instance.databaseItems[2];
-		PressA();
+		Press("A");
 		StandIn.Run(0.3f);
 		Assert.Equal("It's locked.", manager.manager_topUI.textBottom.text);
 		Assert.True(door.doorLockedSound.isPlaying);
@@ -102,7 +90,7 @@ public class J37 : Scene
 		manager.playerActor.itemInInventoryID[3] = 2;
 		manager.playerActor.itemInInventoryQuantity[3] = 1;
 		manager.playerActor.currentHealth = 70;
-		PressA();
+		Press("A");
 		StandIn.Run(2.2f);
 		Assert.True(manager.GetSwitchStatusByName("ZChouseBlackedOut"));
 		Assert.Equal(0, manager.storyGameCharacterData[manager.playerActor.characterDatabaseStatsID].itemInInventoryID[3]);
@@ -114,7 +102,7 @@ public class J37 : Scene
 	{
 		Boot(false);
 		manager.playerActor.currentHealth = 70;
-		Walk(0.5f);
+		Walk(0.5f, 0.1f);
 		StandIn.Run(2.2f);
 		AssertLoaded("loadNextScene");
 	}
@@ -124,7 +112,7 @@ public class J37 : Scene
 	{
 		Boot(false, true);
 		manager.playerActor.currentHealth = 70;
-		Walk(0.5f);
+		Walk(0.5f, 0.1f);
 		Assert.True(manager.playerController.inputLock);
 		StandIn.Run(2.2f);
 		AssertLoaded("loadNextSceneEmpty");

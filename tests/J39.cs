@@ -44,10 +44,6 @@ public class J39 : Scene
 		StandIn.Run(0.1f);
 	}
 
-	void PressA()
-	{
-		manager.controlLayer.pushButtonA(); StandIn.Step(); manager.controlLayer.releaseButtonA(); StandIn.Step();
-	}
 
 	[Fact]
 	public void FinishingTheStageScoresItAndAReturnsToTheHub()
@@ -61,7 +57,7 @@ public class J39 : Scene
 		manager.EXModeDamageTakenTarget = 50; manager.EXModeDamageTakenCurrent = 50;
 		manager.EXModeMedallionsTarget = 3; manager.EXModeMedallionsCurrent = 3;
 		manager.EXModeGainedMoney = 400;
-		PressA();
+		Press("A");
 		Assert.Contains("SpecialAttack", manager.playerController.playerAnimator.triggers);
 		Assert.True(manager.playerController.inputLock && manager.playerActor.invincible);
 		Assert.True(end.specialEffect1.isPlaying);
@@ -79,10 +75,10 @@ public class J39 : Scene
 		Assert.Null(score.imageRankingStar[3].sprite);
 		Assert.Equal(3, manager.EXNormalScore[3]);
 		Assert.Equal(new[] { 2, 1 }, manager.EXModeReward);
-		PressA();
+		Press("A");
 		Assert.Single(StandIn.LoadedScenes);
 		StandIn.Run(3f);
-		PressA();
+		Press("A");
 		Assert.Equal("frontierFightersHub", manager.nextRoomToLoad);
 		StandIn.Run(2.1f);
 		Assert.Equal("loadNextScene", StandIn.LoadedScenes[1]);

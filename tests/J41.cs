@@ -7,15 +7,7 @@ public class J41 : Scene
 
 	void Boot(System.Action room)
 	{
-		Scenes.RegisterAll();
-		StandIn.Build(() =>
-		{
-			Scenes.BuildBoot();
-			Object.FindObjectOfType<AbstractionInitialize>().gameObject.SetActive(false);
-			Scenes.BuildRoom("gameplaySilverFallsOldTown", 0, Vector3.zero, 0f);
-			room();
-		});
-		manager = AbstractionGameManager.Instance;
+		manager = Room(room);
 	}
 
 	static Renderer[] Renderers(GameObject parent, int count) { return Kit.Many<MeshRenderer>(parent, "Mesh", count); }

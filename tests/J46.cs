@@ -20,15 +20,6 @@ public static class MenuEventRig
 		return AbstractionGameManager.Instance;
 	}
 
-	// The left stick held forward: the player walks into the event's trigger.
-	public static void Walk(float seconds)
-	{
-		ElrilioControlLayer layer = AbstractionGameManager.Instance.controlLayer;
-		layer.ControlStickLeft = new Vector2(0, 1);
-		StandIn.Run(seconds);
-		layer.ControlStickLeft = Vector2.zero;
-	}
-
 	// An event object at the given point: a trigger, its prompt (tagged so the player finds it) and its core.
 	public static T Event<T>(Vector3 position, bool prompt) where T : Component
 	{
@@ -68,7 +59,7 @@ public class J46 : Scene
 			menu.fadeManager = Scenes.FadeManager();
 			MenuEventRig.Event<EventChangeCharacter>(new Vector3(0, 1, 3f), true);
 		});
-		MenuEventRig.Walk(0.6f);
+		Walk(0.6f);
 	}
 
 	[Fact]

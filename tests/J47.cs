@@ -25,7 +25,7 @@ public class J47 : Scene
 			MenuEventRig.Event<EventChangeOutfit>(new Vector3(0, 1, 3f), true);
 		});
 		manager.currentCharacterID = character;
-		MenuEventRig.Walk(0.6f);
+		Walk(0.6f);
 		Press("A");
 		StandIn.Run(1.1f);
 	}

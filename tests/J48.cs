@@ -42,7 +42,7 @@ public class J48 : Scene
 			launcher.GetComponent<EventStartEXModeMission>().missionSelector = menu;
 		});
 		manager.gameMode = 1;
-		MenuEventRig.Walk(0.6f);
+		Walk(0.6f);
 	}
 
 	[Fact]
@@ -60,7 +60,7 @@ public class J48 : Scene
 		Press("A");
 		Assert.False(menu.menuIsOpen || manager.playerController.inputLock);
 		Assert.Equal("exNormal1", launcher.GetComponent<EventStartEXModeMission>().missionRoom);
-		MenuEventRig.Walk(2.6f);
+		Walk(2.6f);
 		Press("A");
 		Assert.Equal("exNormal1", manager.nextRoomToLoad);
 		Assert.Equal(21, manager.EXModeEnemyKOCountTarget);
@@ -92,7 +92,7 @@ public class J48 : Scene
 	{
 		Start(true);
 		changer.GetComponent<AbstractionEventCore>().onlyTriggerDialogueOnce = true;
-		MenuEventRig.Walk(0.3f);
+		Walk(0.3f);
 		Assert.True(menu.menuIsOpen && manager.playerController.inputLock);
 		StandIn.Run(1f);
 		Assert.False(changer.GetComponent<AbstractionEventCore>().eventIsActivated || manager.playerActor.hasEventActivated);

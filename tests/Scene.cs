@@ -19,6 +19,33 @@ public abstract class Scene
 		return AbstractionGameManager.Instance;
 	}
 
+	// The boot scene's persistent objects and a room whose player spawns at the origin facing +z, with
+	// what room() adds; the save slot of character 0 carries one of each given item.
+	protected static AbstractionGameManager Room(System.Action room, params int[] carried)
+	{
+		Scenes.RegisterAll();
+		StandIn.Build(() =>
+		{
+			Scenes.BuildBoot();
+			Object.FindObjectOfType<AbstractionInitialize>().gameObject.SetActive(false);
+			Scenes.BuildRoom("gameplayRangerStation", 0, Vector3.zero, 0f);
+			room();
+		});
+		AbstractionGameManager manager = AbstractionGameManager.Instance;
+		for (int i = 0; i < carried.Length; i++) { manager.storyGameCharacterData[0].itemInInventoryID[i] = carried[i]; manager.storyGameCharacterData[0].itemInInventoryQuantity[i] = 1; }
+		return manager;
+	}
+
+	// The left stick held forward for that long, then let go and the given time to settle.
+	protected static void Walk(float seconds, float settle = 0f)
+	{
+		ElrilioControlLayer layer = AbstractionGameManager.Instance.controlLayer;
+		layer.ControlStickLeft = new Vector2(0, 1);
+		StandIn.Run(seconds);
+		layer.ControlStickLeft = Vector2.zero;
+		StandIn.Run(settle);
+	}
+
 	// Presses and lets go of a control-layer button ("A", "DPadUp", "Start", ...) over two frames.
 	protected static void Press(string button)
 	{
