@@ -501,12 +501,15 @@ public class AbstractionControllableActor : MonoBehaviour
 		itemInInventoryLevel6[slot2] = holder8;
 		itemInInventoryAttachedSkill[slot2] = holder9;
 
-		// Only a weapon that sat in slot1 is remapped here. A live weapon in slot2 keeps its old
-		// slotInInventory, while equipMainSlotID, equipSubSlotID and equipEmergencySlotID were
-		// remapped in both directions above.
+		// A live weapon follows its item across the swap, as the equip slot IDs above do.
 		if (equippedWeaponMain != null && equippedWeaponMain.slotInInventory == slot1)
 		{
 			equippedWeaponMain.slotInInventory = slot2;
+		}
+
+		else if (equippedWeaponMain != null && equippedWeaponMain.slotInInventory == slot2)
+		{
+			equippedWeaponMain.slotInInventory = slot1;
 		}
 
 		if (equippedWeaponSub != null && equippedWeaponSub.slotInInventory == slot1)
@@ -514,9 +517,19 @@ public class AbstractionControllableActor : MonoBehaviour
 			equippedWeaponSub.slotInInventory = slot2;
 		}
 
+		else if (equippedWeaponSub != null && equippedWeaponSub.slotInInventory == slot2)
+		{
+			equippedWeaponSub.slotInInventory = slot1;
+		}
+
 		if (equippedWeaponEmergency != null && equippedWeaponEmergency.slotInInventory == slot1)
 		{
 			equippedWeaponEmergency.slotInInventory = slot2;
+		}
+
+		else if (equippedWeaponEmergency != null && equippedWeaponEmergency.slotInInventory == slot2)
+		{
+			equippedWeaponEmergency.slotInInventory = slot1;
 		}
 	}
 

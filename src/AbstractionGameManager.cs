@@ -320,7 +320,8 @@ public class AbstractionGameManager : MonoBehaviour {
 
 		if (playerActor != null && ((playerActor.equipMainSlotID != -1 && playerActor.itemInInventoryID[playerActor.equipMainSlotID] == inItemID) ||
 			(playerActor.equipSubSlotID != -1 && playerActor.itemInInventoryID[playerActor.equipSubSlotID] == inItemID) ||
-			(playerActor.equipEmergencySlotID != -1 && playerActor.itemInInventoryID[playerActor.equipEmergencySlotID] == inItemID)))
+			(playerActor.equipEmergencySlotID != -1 && playerActor.itemInInventoryID[playerActor.equipEmergencySlotID] == inItemID) ||
+			(playerActor.isUsingItemOnEvent && playerActor.eventItemBeingUsed == AbstractionCore.Instance.databaseItems[inItemID])))
 		{
 			returnInfo = true;
 		}

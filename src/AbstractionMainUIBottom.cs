@@ -1535,6 +1535,7 @@ public class AbstractionMainUIBottom : MonoBehaviour {
         else
         {
             controlLayer.pushButtonB();
+            controlLayer.Invoke("releaseButtonB", 0.2f);
 
             menuOpen = false;
             RefreshSelectorCursorPosition();

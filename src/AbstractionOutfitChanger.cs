@@ -291,6 +291,18 @@ public class AbstractionOutfitChanger : MonoBehaviour {
 		{
 			returnInfo = true;
 		}
+		if (selectedSlot == 1 && gameManager.characterOutfit1Unlocked[gameManager.currentCharacterID] == 1)
+		{
+			returnInfo = true;
+		}
+		if (selectedSlot == 2 && gameManager.characterOutfit2Unlocked[gameManager.currentCharacterID] == 1)
+		{
+			returnInfo = true;
+		}
+		if (selectedSlot == 3 && gameManager.characterOutfit3Unlocked[gameManager.currentCharacterID] == 1)
+		{
+			returnInfo = true;
+		}
 
 		if (gameManager.currentCharacterID == 0)
 		{
@@ -316,6 +328,10 @@ public class AbstractionOutfitChanger : MonoBehaviour {
 			lockInput = true;
 			CancelInvoke("ReleaseInputLock");
 			Invoke("ResetRoom", 2f);
+		}
+		else
+		{
+			errorMessage.SetActive(true);
 		}
         
         return returnInfo;

@@ -158,6 +158,7 @@ public class AbstractionRoomManager : MonoBehaviour {
             // exact name.
             player = Instantiate(Resources.Load("PlayerPrefabs/" + playerPrefabName) as GameObject, currentLocalSpawnPoint.transform.position, Quaternion.identity);
 
+            player.GetComponentInChildren<AbstractionControllableActor>().characterDatabaseStatsID = gameManager.currentCharacterID;
             PlayerBehaviour playerBehaviour = player.GetComponent<PlayerBehaviour>();
 
             if (playerBehaviour != null)

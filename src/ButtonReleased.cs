@@ -23,7 +23,7 @@ public class ButtonReleased : MonoBehaviour
     public bool DPadRight;
 
     /// <summary>
-    /// Clears the face, shoulder, stick, Start and Select flags.
+    /// Clears the face, shoulder, stick, Start, Select and D-pad flags.
     /// </summary>
     public void ResetButtons()
     {
@@ -39,5 +39,9 @@ public class ButtonReleased : MonoBehaviour
         ControlStickRight = false;
         Start = false;
         Select = false;
+        DPadUp = false;
+        DPadDown = false;
+        DPadLeft = false;
+        DPadRight = false;
     }
 }

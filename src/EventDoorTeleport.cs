@@ -189,6 +189,8 @@ public class EventDoorTeleport : MonoBehaviour
                     else
                     {
                         eventcore.prompt.controllableActor.playerBehaviour.inputLock = false;
+                        eventcore.SetNewPrimaryText(string.Empty);
+                        eventcore.gameManager.displayCinematicBars = false;
                     }
 
                     eventcore.DeactivateEvent();

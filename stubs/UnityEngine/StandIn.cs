@@ -83,18 +83,25 @@ namespace UnityEngine
 			Time.unscaledDeltaTime = deltaTime;
 			Time.deltaTime = deltaTime * Time.timeScale;
 			Time.time += Time.deltaTime;
-			// Objects made by a Start get their own Start in the same frame, before any Update.
-			for (List<MonoBehaviour> pending = Running(); pending.Exists(m => !m.started); pending = Running())
-				foreach (MonoBehaviour m in pending) if (!m.started && !m.destroyed) { m.started = true; CallStart(m); }
+			RunStarts();
 			foreach (MonoBehaviour m in Running()) if (m.started) Call(m, "Update");
 			RunInvokes();
 			RunCoroutines();
+			RunStarts();
 			Physics.UpdateContacts();
 			foreach (MonoBehaviour m in Running()) if (m.started) Call(m, "LateUpdate");
 			RunDestroys();
 			Input.EndFrame();
 			if (pendingOperation != null && pendingOperation.allowSceneActivation) { pendingScene = pendingOperation.sceneName; pendingOperation.isDone = true; pendingOperation = null; }
 			if (pendingScene != null) LoadPending();
+		}
+
+		// Objects made by a Start get their own Start in the same frame; objects made by an Update, Invoke or
+		// coroutine get theirs before the frame's physics step.
+		static void RunStarts()
+		{
+			for (List<MonoBehaviour> pending = Running(); pending.Exists(m => !m.started); pending = Running())
+				foreach (MonoBehaviour m in pending) if (!m.started && !m.destroyed) { m.started = true; CallStart(m); }
 		}
 
 		static void LoadPending()
