@@ -321,7 +321,7 @@ public class AbstractionGameManager : MonoBehaviour {
 		if (playerActor != null && ((playerActor.equipMainSlotID != -1 && playerActor.itemInInventoryID[playerActor.equipMainSlotID] == inItemID) ||
 			(playerActor.equipSubSlotID != -1 && playerActor.itemInInventoryID[playerActor.equipSubSlotID] == inItemID) ||
 			(playerActor.equipEmergencySlotID != -1 && playerActor.itemInInventoryID[playerActor.equipEmergencySlotID] == inItemID) ||
-			(playerActor.isUsingItemOnEvent && playerActor.eventItemBeingUsed == AbstractionCore.Instance.databaseItems[inItemID])))
+			playerActor.eventItemBeingUsed == AbstractionCore.Instance.databaseItems[inItemID]))
 		{
 			returnInfo = true;
 		}

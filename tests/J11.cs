@@ -16,10 +16,11 @@ public class J11 : Scene
 		Assert.False(layer.buttonPressed.A || layer.buttonPressed.DPadLeft);
 		Assert.True(layer.buttonHeld.A);
 		layer.releaseButtonA();
-		Assert.True(layer.buttonReleased.A);
+		layer.releaseButtonDPadLeft();
+		Assert.True(layer.buttonReleased.A && layer.buttonReleased.DPadLeft);
 		Assert.False(layer.buttonHeld.A);
 		StandIn.Step();
-		Assert.False(layer.buttonReleased.A);
+		Assert.False(layer.buttonReleased.A || layer.buttonReleased.DPadLeft);
 	}
 
 	[Fact]

@@ -154,6 +154,20 @@ public class J13 : Scene
 		Assert.Contains("loadNextSceneEmpty", StandIn.LoadedScenes);
 	}
 
+	// Title row 1 (Zero Chapter) plays character 4 with the inventory the row put in its story slot.
+	[Fact]
+	public void TheTitleRowsCharacterSpawnsWithItsOwnSlot()
+	{
+		Scenes.RegisterAll();
+		StandIn.LoadScene(Scenes.Boot);
+		StandIn.Run(24f);
+		Press("DPadDown");
+		Press("A");
+		StandIn.Run(5f);
+		AbstractionControllableActor actor = AbstractionGameManager.Instance.playerController.controllableActor;
+		Assert.Equal(new[] { 46, 46 }, new[] { actor.itemInInventoryID[0], actor.itemInInventoryQuantity[0] });
+	}
+
 	// EX mode reads the extra slot (and enters the hub at full health); other modes load nothing.
 	[Theory]
 	[InlineData(1, "frontierFightersHub", 100, 6)]

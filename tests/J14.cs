@@ -18,7 +18,7 @@ public class J14 : Scene
 	public void TheLeftStickWalksAlongTheCameraYawAndTheRightStickTurnsIt()
 	{
 		Start(90f);
-		Assert.Same(Player, manager.playerController);
+		Assert.Same(Object.FindObjectOfType<PlayerBehaviour>(), manager.playerController);
 		manager.controlLayer.ControlStickLeft = new Vector2(0, 1);
 		StandIn.Run(1f);
 		manager.controlLayer.ControlStickLeft = Vector2.zero;

@@ -60,13 +60,19 @@ public class J16 : Scene
 		Assert.Equal(new[] { 5, 10 }, new[] { Actor.itemInInventoryID[3], Actor.itemInInventoryQuantity[3] });
 	}
 
+	// The item menu moves the bandages onto the equipped pistol's slot; a shot then spends a round.
 	[Fact]
 	public void SwapsKeepTheEquippedSlotAndMoveToTheBoxes()
 	{
 		Start(4, 5, 1, 2);
 		Actor.EquipWeaponMain(0);
-		Actor.SwapInventorySpots(0, 1);
-		Assert.Equal(new[] { 1, 4, 5, 1, 1 }, new[] { Actor.itemInInventoryID[0], Actor.itemInInventoryID[1], Actor.itemInInventoryQuantity[1], Actor.equipMainSlotID, Actor.equippedWeaponMain.slotInInventory });
+		StandIn.Run(1f);
+		foreach (string button in new[] { "X", "DPadLeft", "A", "DPadDown", "A", "DPadRight", "A", "X" }) PlayerRig.Press(button, 0.3f);
+		PlayerRig.Hold("L");
+		StandIn.Run(0.1f);
+		PlayerRig.Press("ZL");
+		PlayerRig.Release("L");
+		Assert.Equal(new[] { 1, 2, 4, 4, 1, 1 }, new[] { Actor.itemInInventoryID[0], Actor.itemInInventoryQuantity[0], Actor.itemInInventoryID[1], Actor.itemInInventoryQuantity[1], Actor.equipMainSlotID, Actor.equippedWeaponMain.slotInInventory });
 		manager.itemBoxItemID[2] = 6;
 		Actor.SwapInventoryToStorage(0, 2, 0);
 		Assert.Equal(new[] { 6, 1, 2 }, new[] { Actor.itemInInventoryID[0], manager.itemBoxItemID[2], manager.itemBoxItemQuantity[2] });

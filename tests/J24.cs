@@ -69,7 +69,9 @@ public class J24 : Scene
 	{
 		Start(1);
 		GameObject money = StandIn.Prefab("eventMoneyPickup");
-		money.AddComponent<EventInteractivePrompt>();
+		money.tag = "EventPrompt";
+		money.AddComponent<BoxCollider>().isTrigger = true;
+		money.AddComponent<EventInteractivePrompt>().interactionTitle = "Pick up";
 		money.AddComponent<AbstractionEventCore>();
 		StandIn.RegisterResource("PropPrefabs/eventMoneyPickup", money);
 		enemy.lootItems = new[] { StandIn.Prefab("Bandages") };
@@ -82,6 +84,8 @@ public class J24 : Scene
 		Assert.True(enemy == null);
 		Assert.Equal(10, manager.EXModeGainedEXP);
 		Assert.Equal(10, Object.FindObjectOfType<AbstractionEventCore>().pickupCurrency);
+		// The money lands at the player's feet, titled with its amount before the player finds it.
+		Assert.Equal("Pick up 10", manager.manager_topUI.textInteraction.text);
 
 		enemy = WorldRig.Enemy(new Vector3(3, 0, 3), 0f);
 		enemy.lootItems = new[] { StandIn.Prefab("Bandages") };

@@ -65,7 +65,7 @@ public class J30 : Scene
 		});
 		StandIn.SetAxis("Mouse X", 1f);
 		StandIn.SetAxis("Mouse Y", 10f);
-		StandIn.SetMousePosition(new Vector3(640, 360, 0));
+		StandIn.SetMousePosition(new Vector3(1280, 360, 0));
 		StandIn.Run(1f);
 		Assert.Equal(300f, look.transform.localEulerAngles.x, 2);
 		Assert.Equal(30f, look.transform.localEulerAngles.y, 2);
@@ -78,6 +78,7 @@ public class J30 : Scene
 		Assert.Equal(7, special.targetCamera.cullingMask);
 		Assert.Same(demo.rotatePivot.transform, demo.transform.parent);
 		Assert.InRange(demo.rotatePivot.transform.eulerAngles.y, 55f, 60f);
-		Assert.True(Vector3.Dot(follow.transform.forward, Vector3.forward) > 0.99f);
+		// The mouse at the screen's right edge: the follower turns right by half the view's width.
+		Assert.Equal(45.75f, follow.transform.eulerAngles.y, 2);
 	}
 }

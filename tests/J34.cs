@@ -89,24 +89,33 @@ public class J34 : Scene
 			box = EventObject<Event008OpenGrandpaBox1>("Box", 3f, true);
 			box.GetComponent<Event008OpenGrandpaBox1>().eventPrompt = box.GetComponent<EventInteractivePrompt>();
 			letter = EventObject<Event009RonnieAfterOpenBox>("Ronnie", 20f, false);
+			Scenes.ItemMenu();
 		}, 2, 3);
 		Walk(0.6f);
 		Assert.Equal("Box", manager.manager_topUI.textInteraction.text);
 		Press("A");
 		Assert.False(box.GetComponent<AbstractionEventCore>().eventIsActivated || box.GetComponent<EventInteractivePrompt>().promptActivated);
-		actor.EquipWeaponSub(0);
+		// The item menu's Use on the key (slot 0) at the box.
 		StandIn.Run(1f);
-		Press("A");
-
+		UseFromMenu("X", "A", "A");
 		StandIn.Run(1.1f);
 		Assert.Equal("This is one of grandpa's toolboxes. The rusted key fits the lock.", manager.manager_topUI.textBottom.text);
 		Assert.True(manager.GetSwitchStatusByName("open grandpas box 1"));
 		Assert.Equal(2, box.layer);
 		StandIn.Run(6f);
 		Assert.False(letter.GetComponent<AbstractionEventCore>().eventIsActivated);
-		actor.EquipWeaponSub(1);
-		StandIn.Step();
+		UseFromMenu("B", "DPadLeft", "A", "A");
 		Assert.Equal("Hey, it's another letter from Grandpa. How cool is that?", manager.manager_topUI.textBottom.text);
 		Assert.True(manager.GetSwitchStatusByName("ronnie checks grandpa box 1"));
+	}
+
+	// Buttons on the item menu at a player's pace: X opens it, the D-pad picks a slot, A and A use the item.
+	static void UseFromMenu(params string[] buttons)
+	{
+		foreach (string button in buttons)
+		{
+			Press(button);
+			StandIn.Run(0.3f);
+		}
 	}
 }

@@ -78,6 +78,7 @@ public class J37 : Scene
 		Assert.Empty(StandIn.LoadedScenes);
 		Assert.False(manager.playerController.inputLock);
 		Assert.False(manager.playerActor.hasEventActivated);
+		Assert.False(manager.manager_topUI.textBottom.enabled || manager.displayCinematicBars);
 	}
 
 	[Fact]

@@ -64,8 +64,12 @@ public class J42 : Scene
 		Assert.Equal(90, Actor.currentHealth);
 		Assert.Equal("1", Menu.inventorySlots[0].itemQuantity.text);
 		Assert.Equal(0.9f, Menu.lifebarFill.fillAmount, 3);
-		Press("B");
+		Press("X");
 		Assert.False(Menu.menuOpen);
+		// Closed, the menu leaves no button held: the player walks, not crouches.
+		StandIn.Run(0.3f);
+		Walk(1f);
+		Assert.Equal(2.5f, Actor.transform.position.z, 1);
 	}
 
 	[Fact]

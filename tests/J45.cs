@@ -52,6 +52,12 @@ public class J45 : Scene
 		StandIn.Step();
 		Assert.True(Lit(1) && Equipped(6));
 		Assert.False(Lit(0) || Equipped(5));
+		// Character 2 in EX mode enters the hub with the skill on.
+		manager.gameMode = 1;
+		manager.currentCharacterID = 2;
+		StandIn.LoadScene("frontierFightersHub");
+		StandIn.Run(0.5f);
+		Assert.True(manager.playerController.controllableActor.skillEquipped[6]);
 	}
 
 	[Fact]

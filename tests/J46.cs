@@ -82,13 +82,14 @@ public class J46 : Scene
 		Press("A");
 		Press("A");
 		Assert.False(menu.teamWindowOpen);
+		manager.storyGameCharacterData[2].itemInInventoryID[0] = 6;
 		Press("A");
 		Assert.Equal(2, manager.currentCharacterID);
 		Assert.Equal("frontierFightersHub", manager.nextRoomToLoad);
 		StandIn.Run(4f);
 		Assert.Contains("loadNextScene", StandIn.LoadedScenes);
 		Assert.Equal("frontierFightersHub", StandIn.LoadedScenes[StandIn.LoadedScenes.Count - 1]);
-		Assert.NotNull(manager.playerController);
+		Assert.Equal(6, manager.playerController.controllableActor.itemInInventoryID[0]);
 	}
 
 	[Fact]

@@ -30,18 +30,20 @@ public class J47 : Scene
 		StandIn.Run(1.1f);
 	}
 
+	// Character 2 has unlocked its third outfit, "Disco Fever".
 	[Fact]
 	public void ConfirmingAnOutfitDressesTheSameCharacterInTheHub()
 	{
 		StandIn.RegisterScene("frontierFightersHub", () => Scenes.BuildRoom("frontierFightersHub", 1, Vector3.zero, 0f));
-		Start(4);
-		manager.currentCharacterCostumeID[4] = 2;
+		Start(2);
+		manager.characterOutfit2Unlocked[2] = 1;
 		Assert.True(menu.menuIsOpen && manager.playerController.inputLock);
-		Assert.Equal("Casual Clothes", menu.textOutfitDescription[0].text);
-		Assert.False(menu.outfitSelection[1].activeSelf);
+		Assert.Equal("Disco Fever", menu.textOutfitLabel[2].text);
+		Assert.False(menu.outfitSelection[3].activeSelf);
+		Press("R"); Press("R");
 		Press("A");
-		Assert.Equal(0, manager.currentCharacterCostumeID[4]);
-		Assert.Equal(4, manager.currentCharacterID);
+		Assert.Equal(2, manager.currentCharacterCostumeID[2]);
+		Assert.Equal(2, manager.currentCharacterID);
 		Assert.Equal(1, manager.spawnPointID);
 		StandIn.Run(4f);
 		Assert.Equal(new[] { "loadNextScene", "frontierFightersHub" }, StandIn.LoadedScenes);
@@ -58,6 +60,10 @@ public class J47 : Scene
 		Assert.Equal(new Vector3(200, 0, 0), menu.selectorGraphic.position);
 		Press("L");
 		Assert.Equal(new Vector3(100, 0, 0), menu.selectorGraphic.position);
+		// The second outfit is still locked: A says so and changes nothing.
+		Press("A");
+		Assert.True(menu.menuIsOpen && menu.errorMessage.activeSelf);
+		Assert.Equal(0, manager.currentCharacterCostumeID[0]);
 		Press("B");
 		Assert.False(menu.menuIsOpen || manager.playerController.inputLock);
 		StandIn.Run(0.2f);
