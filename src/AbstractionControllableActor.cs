@@ -636,8 +636,8 @@ public class AbstractionControllableActor : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The slot quantity is not reduced here. The item is only stored in eventItemBeingUsed for the
-	/// prompt in focus to read, and nothing else happens if no prompt is in focus.
+	/// The slot quantity is not reduced here. The item is only stored in eventItemBeingUsed, where
+	/// CheckItemIsEquipped counts it, and the prompt in focus, if any, is activated.
 	/// </summary>
 	public void UseKeyItem(int slotID)
 	{
