@@ -8,12 +8,8 @@ public class J37 : Scene
 
 	void Boot(bool prompt, bool point = false)
 	{
-		Scenes.RegisterAll();
-		StandIn.Build(() =>
+		manager = Room(() =>
 		{
-			Scenes.BuildBoot();
-			Object.FindObjectOfType<AbstractionInitialize>().gameObject.SetActive(false);
-			Scenes.BuildRoom("gameplayRangerStation", 0, Vector3.zero, 0f);
 			Scenes.FadeManager();
 			GameObject go = new GameObject("MotelDoor");
 			go.transform.position = new Vector3(0, 1, 3f);
@@ -37,7 +33,6 @@ public class J37 : Scene
 			teleport.nextRoomName = "gameplayInteriorMotelRoom1";
 			teleport.nextSpawnPointID = 2;
 		});
-		manager = AbstractionGameManager.Instance;
 		StandIn.Run(0.2f);
 		Walk(0.5f, 0.1f);
 	}
