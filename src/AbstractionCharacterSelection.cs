@@ -326,7 +326,10 @@ public class AbstractionCharacterSelection : MonoBehaviour
                 }
 
                 //configure game manager
-                controllableActor.ApplyCharacterDataToGameData();
+                if (controllableActor != null)
+                {
+                    controllableActor.ApplyCharacterDataToGameData();
+                }
                 gameManager.currentCharacterID = currentSelection;
                 gameManager.nextRoomToLoad = "frontierFightersHub";
                 gameManager.spawnPointID = 0;

@@ -164,13 +164,12 @@ public class AbstractionCharacterSelectionCard : MonoBehaviour
         textValueAgility.text = actorData.statsAgility.ToString();
         textValueInventory.text = actorData.inventorySize.ToString();
 
-        // Every bonus field shows maxHealth.
         textBonusHP.text = actorData.maxHealth.ToString();
-        textBonusMelee.text = actorData.maxHealth.ToString();
-        textBonusGunHandling.text = actorData.maxHealth.ToString();
-        textBonusGrappling.text = actorData.maxHealth.ToString();
-        textBonusReloadSpeed.text = actorData.maxHealth.ToString();
-        textBonusAgility.text = actorData.maxHealth.ToString();
-        textBonusInventory.text = actorData.maxHealth.ToString();
+        textBonusMelee.text = actorData.statsMeleePower.ToString();
+        textBonusGunHandling.text = actorData.statsGunStability.ToString();
+        textBonusGrappling.text = actorData.statsGrapplePower.ToString();
+        textBonusReloadSpeed.text = actorData.statsReloadSpeed.ToString();
+        textBonusAgility.text = actorData.statsAgility.ToString();
+        textBonusInventory.text = actorData.inventorySize.ToString();
     }
 }

@@ -1064,7 +1064,7 @@ public class AbstractionControllableActor : MonoBehaviour
 		}
 
 		// Example: force 2 gives a recovery time of 0.2 s. After that, EndRecoilMomentum clears
-		// the push and re-arms the input release for 1 s.
+		// the push and, unless the hit was fatal, re-arms the input release for 1 s.
 		float recoveryTime = force * 0.1f;
 
 		playerBehaviour.inputLock = true;
@@ -1189,8 +1189,12 @@ public class AbstractionControllableActor : MonoBehaviour
 	public void EndRecoilMomentum()
 	{
 		recoilMomentum = Vector3.zero;
-		playerBehaviour.CancelInvoke("ReleaseInputLock");
-		playerBehaviour.Invoke("ReleaseInputLock", 1);
+		// A defeated player stays locked.
+		if (currentHealth > 0)
+		{
+			playerBehaviour.CancelInvoke("ReleaseInputLock");
+			playerBehaviour.Invoke("ReleaseInputLock", 1);
+		}
 	}
 
 	public void EndIsFighting()

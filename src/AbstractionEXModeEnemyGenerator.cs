@@ -61,7 +61,7 @@ public class AbstractionEXModeEnemyGenerator : MonoBehaviour
         // attempt.
         if (currentEnemyGenerationCount >= gameManager.EXModeEnemyKOCountTarget) return;
 
-        if (gameManager.EXModeCurrentEnemyCount <= gameManager.EXModeMaximumEnemyCount)
+        if (gameManager.EXModeCurrentEnemyCount < gameManager.EXModeMaximumEnemyCount)
         {
             // Index i uses both enemiesToGenerate[i] and enemySpawnPoint[i]; once either array is
             // exhausted no more enemies spawn but checks keep repeating.

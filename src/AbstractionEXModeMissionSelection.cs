@@ -139,6 +139,7 @@ public class AbstractionEXModeMissionSelection : MonoBehaviour
             if(selectedRow > 0) selectedRow--;
 
             RefreshDifficultyText();
+            SetMissionStatsText(inMissionCard: missionCard[currentSelection]);
         }
 
         if (controlLayer.buttonPressed.R)
@@ -147,6 +148,7 @@ public class AbstractionEXModeMissionSelection : MonoBehaviour
             if (selectedRow < 3) selectedRow++;
 
             RefreshDifficultyText();
+            SetMissionStatsText(inMissionCard: missionCard[currentSelection]);
         }
 
         if (controlLayer.buttonPressed.DPadLeft)

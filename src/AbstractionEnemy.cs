@@ -397,6 +397,7 @@ public class AbstractionEnemy : MonoBehaviour {
 			recoilMomentum *= knockbackInfluence;
 
 			recoilMomentum.y = 0f;
+			CancelInvoke("EndRecoilMomentum");
 			Invoke("EndRecoilMomentum", estimateForceInTime);
 			
 			if (currentHealth <= 0)
@@ -597,6 +598,11 @@ public class AbstractionEnemy : MonoBehaviour {
 					Invoke("AttemptPerformAttack", attackAttemptRecycleTime);
 				}
 		}
+		else
+		{
+			CancelInvoke("AttemptPerformAttack");
+			Invoke("AttemptPerformAttack", attackAttemptRecycleTime);
+		}
 	}
 
 	void InitiateAttack()
@@ -769,10 +775,10 @@ public class AbstractionEnemy : MonoBehaviour {
 	void ProcessSpecialAttackPromptAngle()
 	{
 		// Keep the prompt facing the camera
-		if (specialAttackPrompt.activeInHierarchy)
+		if (specialAttackPrompt != null && specialAttackPrompt.activeInHierarchy)
 		{
 			// The prompt is hidden whenever its trigger is off, so the two stay in step.
-			if (!specialAttackTrigger.enabled)
+			if (specialAttackTrigger != null && !specialAttackTrigger.enabled)
 			{
 				specialAttackPrompt.SetActive(false);
 			}

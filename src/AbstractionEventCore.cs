@@ -124,8 +124,8 @@ public class AbstractionEventCore : MonoBehaviour
 
 	public void SetNewAnimation(int inAnimator, string inAnimationName)
 	{
-		// Normalized time 1 starts the state at its end.
-		animationManager[inAnimator].Play(inAnimationName, -1, 1);
+		// Normalized time 0 starts the state at its beginning.
+		animationManager[inAnimator].Play(inAnimationName, -1, 0);
 	}
 
 	public void SetNewPrimaryText(string inText)

@@ -26,7 +26,7 @@ public class AbstractionGetRandomLootDrop : MonoBehaviour
 
     public DatabaseAbstractionInventoryItem GetRandomItem(int rewardLevel, int rewardQuality)
     {
-        // Whatever is rolled below, the method returns this first database entry.
+        // The first database entry until the roll below picks one.
         DatabaseAbstractionInventoryItem selectedItem = core.databaseItems[0];
 
         // Int Random.Range excludes max, giving an index from 0 to databaseItems.Length - 1.
@@ -114,6 +114,7 @@ public class AbstractionGetRandomLootDrop : MonoBehaviour
             }
         }
 
+        selectedItem = core.databaseItems[selectedItemID];
         return selectedItem;
     }
 }

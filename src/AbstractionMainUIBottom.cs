@@ -2269,7 +2269,7 @@ public class AbstractionMainUIBottom : MonoBehaviour {
         }
         else    //Secondary controls
         {
-            if ((!controllableActor.playerBehaviour.inputLock))
+            if (controllableActor != null && (!controllableActor.playerBehaviour.inputLock))
             {
                 // Outside the menu, the D-pad acts as quick slots: up uses slot 1, down slot 7,
                 // right slot 3 and left slot 5. The "m" key is the same as up.

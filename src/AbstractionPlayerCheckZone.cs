@@ -129,7 +129,7 @@ public class AbstractionPlayerCheckZone : MonoBehaviour {
 
     void OnTriggerExit(Collider collider)
     {
-        if (collider.transform.gameObject.tag == "EventPrompt")
+        if (collider.transform.gameObject.tag == "EventPrompt" && collider.GetComponent<EventInteractivePrompt>() == controllableActor.currentPromptInFocus)
         {
             ClosePrompt();
         }

@@ -28,6 +28,7 @@ public class AbstractionSpecialCamera : MonoBehaviour {
 	}
 	
 	public void SpecialActivate() {
+		CancelInvoke("Deactivate");
 		targetCamera.enabled = true;
 		targetCamera.cullingMask = defaultLayerMask;
 	}

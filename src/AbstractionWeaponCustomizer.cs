@@ -467,7 +467,7 @@ public class AbstractionWeaponCustomizer : MonoBehaviour
 				{
 					//Check if there's enough upgrade parts. Can upgrade but need materials
 					//Advanced items can only be upgraded to 20.
-					if (gameManager.currencyUpgradeParts1 > 1)
+					if (gameManager.currencyUpgradeParts1 > 0)
 					{
 						//Has enough materials. Upgrade at a price.
 						currency -= totalPrice;
@@ -506,7 +506,7 @@ public class AbstractionWeaponCustomizer : MonoBehaviour
 				{
 					//Check if there's enough upgrade parts. Can upgrade but need materials
 					//Advanced items can only be upgraded to 20.
-					if (gameManager.currencyUpgradeParts5 > 1)
+					if (gameManager.currencyUpgradeParts5 > 0)
 					{
 						//Has enough materials. Upgrade at a price.
 						currency -= totalPrice;
@@ -545,7 +545,7 @@ public class AbstractionWeaponCustomizer : MonoBehaviour
 				{
 					//Check if there's enough upgrade parts. Can upgrade but need materials
 					//Advanced items can only be upgraded to 20.
-					if (gameManager.currencyUpgradeParts3 > 1)
+					if (gameManager.currencyUpgradeParts3 > 0)
 					{
 						//Has enough materials. Upgrade at a price.
 						currency -= totalPrice;
@@ -584,7 +584,7 @@ public class AbstractionWeaponCustomizer : MonoBehaviour
 				{
 					//Check if there's enough upgrade parts. Can upgrade but need materials
 					//Advanced items can only be upgraded to 20.
-					if (gameManager.currencyUpgradeParts4 > 1)
+					if (gameManager.currencyUpgradeParts4 > 0)
 					{
 						//Has enough materials. Upgrade at a price.
 						currency -= totalPrice;
@@ -623,7 +623,7 @@ public class AbstractionWeaponCustomizer : MonoBehaviour
 				{
 					//Check if there's enough upgrade parts. Can upgrade but need materials
 					//Advanced items can only be upgraded to 20.
-					if (gameManager.currencyUpgradeParts2 > 1)
+					if (gameManager.currencyUpgradeParts2 > 0)
 					{
 						//Has enough materials. Upgrade at a price.
 						currency -= totalPrice;
@@ -662,7 +662,7 @@ public class AbstractionWeaponCustomizer : MonoBehaviour
 				{
 					//Check if there's enough upgrade parts. Can upgrade but need materials
 					//Advanced items can only be upgraded to 20.
-					if (gameManager.currencyUpgradeParts6 > 1)
+					if (gameManager.currencyUpgradeParts6 > 0)
 					{
 						//Has enough materials. Upgrade at a price.
 						currency -= totalPrice;
@@ -699,38 +699,38 @@ public class AbstractionWeaponCustomizer : MonoBehaviour
 		
 		if (selectedStat == 0)
 		{			
-			// The level shown is the current level, not the level after the upgrade.
-			upgradeText.text = "Upgrade Power to Level " + controllableActor.itemInInventoryLevel1[selectedInventoryItem];
+			// The level shown is the level after the upgrade.
+			upgradeText.text = "Upgrade Power to Level " + (controllableActor.itemInInventoryLevel1[selectedInventoryItem] + 1);
 			totalPrice = inventoryItem.GetCalculatedCostForStatUpgrade(controllableActor.itemInInventoryLevel1[selectedInventoryItem]);			
 		}		
 		
 		if (selectedStat == 4)
 		{
-			upgradeText.text = "Upgrade Fire Rate to Level " + controllableActor.itemInInventoryLevel5[selectedInventoryItem];
+			upgradeText.text = "Upgrade Fire Rate to Level " + (controllableActor.itemInInventoryLevel5[selectedInventoryItem] + 1);
 			totalPrice = inventoryItem.GetCalculatedCostForStatUpgrade(controllableActor.itemInInventoryLevel5[selectedInventoryItem]);			
 		}				
 		
 		if (selectedStat == 2)
 		{
-			upgradeText.text = "Upgrade Force to Level " + controllableActor.itemInInventoryLevel3[selectedInventoryItem];
+			upgradeText.text = "Upgrade Force to Level " + (controllableActor.itemInInventoryLevel3[selectedInventoryItem] + 1);
 			totalPrice = inventoryItem.GetCalculatedCostForStatUpgrade(controllableActor.itemInInventoryLevel3[selectedInventoryItem]);			
 		}		
 		
 		if (selectedStat == 3)
 		{
-			upgradeText.text = "Upgrade Piercing to Level " + controllableActor.itemInInventoryLevel4[selectedInventoryItem];
+			upgradeText.text = "Upgrade Piercing to Level " + (controllableActor.itemInInventoryLevel4[selectedInventoryItem] + 1);
 			totalPrice = inventoryItem.GetCalculatedCostForStatUpgrade(controllableActor.itemInInventoryLevel4[selectedInventoryItem]);			
 		}		
 		
 		if (selectedStat == 1)
 		{
-			upgradeText.text = "Upgrade Reload to Level " + controllableActor.itemInInventoryLevel2[selectedInventoryItem];
+			upgradeText.text = "Upgrade Reload to Level " + (controllableActor.itemInInventoryLevel2[selectedInventoryItem] + 1);
 			totalPrice = inventoryItem.GetCalculatedCostForStatUpgrade(controllableActor.itemInInventoryLevel2[selectedInventoryItem]);			
 		}		
 		
 		if (selectedStat == 5)
 		{
-			upgradeText.text = "Upgrade Capacity to Level " + controllableActor.itemInInventoryLevel6[selectedInventoryItem];
+			upgradeText.text = "Upgrade Capacity to Level " + (controllableActor.itemInInventoryLevel6[selectedInventoryItem] + 1);
 			totalPrice = inventoryItem.GetCalculatedCostForStatUpgrade(controllableActor.itemInInventoryLevel6[selectedInventoryItem]);			
 		}		
 		

@@ -41,9 +41,9 @@ public class CameraOverrideZone : MonoBehaviour {
         {
             cinematicCamera.transform.LookAt(controllableActor.transform.position + offsetFollowPosition);
         }
-        // Tracks time since entry, up to 1.9 s, so an exit during cooldown waits only for the
-        // remaining cooldown.
-        if(coolDown && cooldownResetTimeOffset < 1.9f)
+        // Tracks time since entry, up to the cooldown time, so an exit during cooldown waits only
+        // for the remaining cooldown.
+        if(coolDown && cooldownResetTimeOffset < cooldownTime)
         {
             cooldownResetTimeOffset += Time.deltaTime;
         }

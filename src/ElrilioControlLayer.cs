@@ -134,7 +134,7 @@ public class ElrilioControlLayer : MonoBehaviour
     public void pushButtonZL() 
     {
 		// Pushing ZL always ends a held B first.
-		releaseButtonB ();
+		if (buttonHeld.B) releaseButtonB ();
         buttonHeld.ZL = true;
         buttonPressed.ZL = true;
         buttonReleased.ZL = false;

@@ -214,8 +214,8 @@ public class ElrilioControlTouch : MonoBehaviour
                 if(hit.transform.gameObject.name == "ButtonStart") 
                     controlLayer.pushButtonStart();
                 
-                if(hit.transform.gameObject.name == "ButtonA") 
-                    controlLayer.pushButtonA();
+                if(hit.transform.gameObject.name == "ButtonSelect") 
+                    controlLayer.pushButtonSelect();
             }
         }
         

@@ -149,7 +149,7 @@ public class EventDoor : MonoBehaviour
                             openableDoor.OpenCloseDoor();
                         }
                         // The state is read after the toggle: an open door offers "Close".
-                        if (openableDoor.doorState == 1)
+                        if (allowDoorOpen && openableDoor.doorState == 1)
                         {
                             eventPrompt.interactionTitle = "Close";
 
@@ -158,7 +158,7 @@ public class EventDoor : MonoBehaviour
                                 doorOpenSound.Play();
                             }
                         }
-                        else if (openableDoor.doorState == 0)
+                        else if (allowDoorOpen && openableDoor.doorState == 0)
                         {
                             eventPrompt.interactionTitle = "Open";
 

@@ -65,6 +65,6 @@ public class RideTopspin : MonoBehaviour
         // Subtracting arm_rot cancels the arm's turn, leaving only the 45 degree sway.
         gondel.transform.localEulerAngles = new Vector3(-arm_rot + angle, 0, 0);
 
-        gondel_sin += (5 * Time.deltaTime) % 360;
+        gondel_sin = (gondel_sin + 5 * Time.deltaTime) % (2 * Mathf.PI);
     }
 }

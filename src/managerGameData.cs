@@ -65,8 +65,8 @@ public class managerGameData : MonoBehaviour {
 	}
 
     /// <summary>
-    /// When no instance is stored, this creates a new GameObject carrying this component. The
-    /// stored field is set only here.
+    /// When no instance is stored, this creates a new GameObject carrying this component. Awake
+    /// stores each manager, so one placed in a scene is found here.
     /// </summary>
     public static managerGameData Instance
     {
@@ -86,9 +86,13 @@ public class managerGameData : MonoBehaviour {
     /// </summary>
     void Awake()
     {
+        gameManager = this;
         DontDestroyOnLoad(this);
         DontDestroyOnLoad(gameObject);
-        DontDestroyOnLoad(musicPlayer);
+        if (musicPlayer != null)
+        {
+            DontDestroyOnLoad(musicPlayer);
+        }
 
 		// init existing data
 		SetSwitchNames();
