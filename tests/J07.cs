@@ -42,7 +42,9 @@ public class J07 : Scene
 	[Fact]
 	public void OldGameDataTableFindsItsNames()
 	{
-		managerGameData data = managerGameData.Instance;
+		// One placed in a scene is the one Instance hands out.
+		managerGameData data = new GameObject("GameData").AddComponent<managerGameData>();
+		Assert.Same(data, managerGameData.Instance);
 		Assert.Equal(2, data.GetSwitchIDByName("intro talk to kevin"));
 		data.SetSwitchStatusByName("get gear", true);
 		Assert.True(data.GetSwitchStatusByName("get gear"));

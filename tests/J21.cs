@@ -98,7 +98,7 @@ public class J21 : Scene
 		StandIn.Run(0.5f);
 		Assert.True(player.playerAnimator.bools["Defeated"]);
 		StandIn.Run(4f);
-		Assert.True(WorldRig.fade.fadeGroup.alpha > 0f);
+		Assert.True(WorldRig.fade.fadeGroup.alpha > 0f && player.inputLock);
 		StandIn.Run(2.5f);
 		Assert.Equal("gameplayRebirthForest", manager.nextRoomToLoad);
 		Assert.Contains("loadNextSceneEmpty", StandIn.LoadedScenes);

@@ -42,12 +42,21 @@ public class J23 : Scene
 		Assert.Contains("Attacking", enemy.animator.triggers);
 		Assert.True(enemy.audioAttack.isPlaying && !enemy.audioGrowl.isPlaying);
 		Assert.True(Vector3.Dot(enemy.transform.forward, player.transform.position - enemy.transform.position) > 0f);
+		// The target lost during the attack: once it has one again, the enemy attacks again.
+		enemy.targetActor = null;
+		StandIn.Run(9f);
+		enemy.autoAttackPlayer = true;
+		for (int i = 0; i < 1500 && player.controllableActor.currentHealth == 80; i++) StandIn.Step();
+		Assert.Equal(60, player.controllableActor.currentHealth);
 	}
 
 	[Fact]
 	public void AStillOrCrouchingPlayerIsNotHeardButAnAutoAttackerComesAnyway()
 	{
 		Start();
+		// This one has no special attack prompt.
+		enemy.specialAttackPrompt = null;
+		enemy.specialAttackTrigger = null;
 		StandIn.Run(1f);
 		Walk(new Vector2(0, 0.5f), true);
 		Assert.Null(enemy.targetActor);

@@ -12,8 +12,11 @@ public class J30 : Scene
 		StandIn.Step();
 	}
 
-	[Fact]
-	public void AnOverrideZoneShowsItsCameraWhileThePlayerIsInside()
+	// After a stay of over 3 s of a 4 s cooldown, the exit waits only for the rest of it.
+	[Theory]
+	[InlineData(2f, 0f, 1.5f)]
+	[InlineData(4f, 3f, 0.5f)]
+	public void AnOverrideZoneShowsItsCameraWhileThePlayerIsInside(float cooldown, float stay, float settle)
 	{
 		Game();
 		PlayerBehaviour player = WorldRig.Room(Vector3.zero);
@@ -26,6 +29,7 @@ public class J30 : Scene
 			zone.cinematicCamera = Kit.Add<Camera>(null, "Cinematic");
 			zone.cinematicCamera.transform.position = new Vector3(6, 4, 4);
 			zone.cinematicCamera.transform.eulerAngles = new Vector3(20, 270, 0);
+			zone.cooldownTime = cooldown;
 		});
 		StandIn.Run(0.1f);
 		Assert.False(zone.cinematicCamera.enabled);
@@ -35,10 +39,11 @@ public class J30 : Scene
 		Assert.Same(zone, player.controllableActor.currentCameraOverrideZone);
 		Assert.Equal(new Vector3(6, 4, 4), view.position);
 		Assert.Equal(270f, player.cameraBehaviour.camAngleX, 3);
+		StandIn.Run(stay);
 		// The stick now moves relative to the zone camera's yaw: left walks back out.
 		Walk(new Vector2(-1, 0), 0.7f);
 		Assert.True(player.cameraBehaviour.cameraLocked);
-		StandIn.Run(1.5f);
+		StandIn.Run(settle);
 		Assert.False(player.cameraBehaviour.cameraLocked);
 		Assert.Null(player.controllableActor.currentCameraOverrideZone);
 		Assert.InRange(Vector3.Distance(view.position, player.transform.position), 3.5f, 4.5f);

@@ -102,10 +102,11 @@ public class J44 : Scene
 		Assert.Equal("Insufficient Upgrade Parts.", customizer.textErrorMessage.text);
 		Assert.Equal(10, Actor.itemInInventoryLevel3[0]);
 		Assert.Equal(100000, manager.currencyMainPrimary);
-		manager.currencyUpgradeParts3 = 5;
+		manager.currencyUpgradeParts3 = 1;
 		Buy();
+		Assert.Equal("Upgrade Force to Level 11", customizer.upgradeText.text);
 		Assert.Equal(11, Actor.itemInInventoryLevel3[0]);
-		Assert.Equal(4, manager.currencyUpgradeParts3);
+		Assert.Equal(0, manager.currencyUpgradeParts3);
 		Assert.Equal(100000 - 10500, manager.currencyMainPrimary);
 	}
 

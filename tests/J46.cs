@@ -75,6 +75,8 @@ public class J46 : Scene
 		Press("DPadRight");
 		Assert.Equal(2, menu.currentSelection);
 		Assert.Equal("120", menu.characterCardManagers[2].textValueHP.text);
+		Assert.Equal("100", menu.characterCardManagers[2].textBonusMelee.text);
+		Assert.Equal("12", menu.characterCardManagers[2].textBonusInventory.text);
 		Assert.True(menu.characterCardManagers[3].textName.enabled);
 		Assert.False(menu.characterCardManagers[4].textName.enabled);
 		Press("Y");
@@ -114,5 +116,18 @@ public class J46 : Scene
 		Assert.False(menu.menuIsOpen || manager.playerController.inputLock);
 		Assert.Equal(0, manager.currentCharacterID);
 		Assert.Empty(StandIn.LoadedScenes);
+	}
+
+	[Fact]
+	public void APickWithoutAnActorStillStoresItAndLoadsTheHub()
+	{
+		Start();
+		menu.OpenMenu(null);
+		StandIn.Run(1f);
+		Press("DPadRight");
+		Press("A");
+		Assert.Equal(1, manager.currentCharacterID);
+		StandIn.Run(4f);
+		Assert.Equal("frontierFightersHub", StandIn.LoadedScenes[StandIn.LoadedScenes.Count - 1]);
 	}
 }

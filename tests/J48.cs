@@ -54,6 +54,7 @@ public class J48 : Scene
 		Assert.True(menu.menuIsOpen && manager.playerController.inputLock);
 		Press("R");
 		Assert.Equal("HUNTER", menu.textDifficulty.text);
+		Assert.Equal("Normal 0", menu.missionCard[0].textMissionName.text);
 		Press("DPadRight");
 		Assert.Equal("Normal 1", menu.missionCard[1].textMissionName.text);
 		Assert.Equal("21", menu.missionCard[1].textCriteriaValue1.text);
