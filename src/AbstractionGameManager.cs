@@ -175,7 +175,10 @@ public class AbstractionGameManager : MonoBehaviour {
 
         DontDestroyOnLoad(this);
         DontDestroyOnLoad(gameObject);
-        DontDestroyOnLoad(musicPlayer);
+        if (musicPlayer != null)
+        {
+            DontDestroyOnLoad(musicPlayer);
+        }
 
         for (int c = 0; c < characterUnlocked.Length; c++)
         {
