@@ -60,17 +60,17 @@ public class EventMultiLineDialogue : MonoBehaviour
             return;
         }
 
-        int num = 0;
+        int i = 0;
         while (true)
         {
-            if (num < animationEffects.Length)
+            if (i < animationEffects.Length)
             {
-                if (animationEffects[num] != null)
+                if (animationEffects[i] != null)
                 {
-                    animationEffects[num].enabled = false;
+                    animationEffects[i].enabled = false;
                 }
 
-                num++;
+                i++;
                 continue;
             }
 
@@ -176,18 +176,18 @@ public class EventMultiLineDialogue : MonoBehaviour
 
             // Full cutscene setup (warp, music) runs only for the required character and only
             // while the multi-line mode is in use.
-            bool flag = true;
+            bool useMultiLineSetup = true;
             if (requiredCharacter != -1 && gameManager.currentCharacterID != requiredCharacter)
             {
-                flag = false;
+                useMultiLineSetup = false;
             }
 
             if (useSingleLine)
             {
-                flag = false;
+                useMultiLineSetup = false;
             }
 
-            if (flag)
+            if (useMultiLineSetup)
             {
                 if (warpPlayerToPosition != null)
                 {
@@ -240,18 +240,18 @@ public class EventMultiLineDialogue : MonoBehaviour
 
         ReleaseAimingDirection();
         eventcore.prompt.controllableActor.isFighting = false;
-        bool flag2 = true;
+        bool useMultiLines = true;
         if (requiredCharacter != -1 && gameManager.currentCharacterID != requiredCharacter)
         {
-            flag2 = false;
+            useMultiLines = false;
         }
 
         if (useSingleLine)
         {
-            flag2 = false;
+            useMultiLines = false;
         }
 
-        if (flag2)
+        if (useMultiLines)
         {
             // One step per timer expiry: with 3 texts and displayTime 5, the lines show at about
             // 0.2, 5.2 and 10.2 seconds, and the closing pass runs near 15.2.
@@ -266,11 +266,11 @@ public class EventMultiLineDialogue : MonoBehaviour
                 if (eventStep < cameraAngles.Length && cameraAngles[eventStep] != null)
                 {
                     SetOverrideCamera(eventStep);
-                    Animator component = cameraAngles[eventStep].GetComponent<Animator>();
-                    if (component != null)
+                    Animator cameraAnimator = cameraAngles[eventStep].GetComponent<Animator>();
+                    if (cameraAnimator != null)
                     {
-                        component.enabled = true;
-                        component.Rebind();
+                        cameraAnimator.enabled = true;
+                        cameraAnimator.Rebind();
                     }
 
                     cameraWasControlled = true;
@@ -420,66 +420,65 @@ public class EventMultiLineDialogue : MonoBehaviour
     private bool AttemptAddItemToStorage(DatabaseAbstractionInventoryItem targetItem, int quantity, int attachedSkill)
     {
         bool result = false;
-        AbstractionCore instance = AbstractionCore.Instance;
-        int itemDatabaseID = instance.GetItemDatabaseID(targetItem);
-        bool flag = false;
-        int num = quantity;
+        int itemDatabaseID = AbstractionCore.Instance.GetItemDatabaseID(targetItem);
+        bool canStack = false;
+        int remaining = quantity;
         if (targetItem.itemType == DatabaseAbstractionInventoryItem.itemCategory.Consumable && targetItem.itemMaxStackSize > 1)
         {
-            flag = true;
+            canStack = true;
         }
 
         if (targetItem.itemType == DatabaseAbstractionInventoryItem.itemCategory.Ammunition && targetItem.itemMaxStackSize > 1)
         {
-            flag = true;
+            canStack = true;
         }
 
-        int num2 = 0;
+        int slot = 0;
         while (true)
         {
-            if (num2 < eventcore.gameManager.itemBoxEXItemID.Length)
+            if (slot < eventcore.gameManager.itemBoxEXItemID.Length)
             {
-                if (eventcore.gameManager.itemBoxEXItemID[num2] == 0)
+                if (eventcore.gameManager.itemBoxEXItemID[slot] == 0)
                 {
-                    eventcore.gameManager.itemBoxEXItemID[num2] = itemDatabaseID;
-                    eventcore.gameManager.itemBoxEXItemLevel1[num2] = eventcore.boostedStatLevels;
-                    eventcore.gameManager.itemBoxEXItemLevel2[num2] = eventcore.boostedStatLevels;
-                    eventcore.gameManager.itemBoxEXItemLevel3[num2] = eventcore.boostedStatLevels;
-                    eventcore.gameManager.itemBoxEXItemLevel4[num2] = eventcore.boostedStatLevels;
-                    eventcore.gameManager.itemBoxEXItemLevel5[num2] = eventcore.boostedStatLevels;
-                    eventcore.gameManager.itemBoxEXItemLevel6[num2] = eventcore.boostedStatLevels;
-                    eventcore.gameManager.itemBoxEXItemAttachedSkill[num2] = attachedSkill;
-                    eventcore.gameManager.itemBoxEXItemQuantity[num2] = num;
+                    eventcore.gameManager.itemBoxEXItemID[slot] = itemDatabaseID;
+                    eventcore.gameManager.itemBoxEXItemLevel1[slot] = eventcore.boostedStatLevels;
+                    eventcore.gameManager.itemBoxEXItemLevel2[slot] = eventcore.boostedStatLevels;
+                    eventcore.gameManager.itemBoxEXItemLevel3[slot] = eventcore.boostedStatLevels;
+                    eventcore.gameManager.itemBoxEXItemLevel4[slot] = eventcore.boostedStatLevels;
+                    eventcore.gameManager.itemBoxEXItemLevel5[slot] = eventcore.boostedStatLevels;
+                    eventcore.gameManager.itemBoxEXItemLevel6[slot] = eventcore.boostedStatLevels;
+                    eventcore.gameManager.itemBoxEXItemAttachedSkill[slot] = attachedSkill;
+                    eventcore.gameManager.itemBoxEXItemQuantity[slot] = remaining;
                     result = true;
                     break;
                 }
 
-                if (flag && eventcore.gameManager.itemBoxEXItemID[num2] == itemDatabaseID && eventcore.gameManager.itemBoxEXItemQuantity[num2] < targetItem.itemMaxStackSize)
+                if (canStack && eventcore.gameManager.itemBoxEXItemID[slot] == itemDatabaseID && eventcore.gameManager.itemBoxEXItemQuantity[slot] < targetItem.itemMaxStackSize)
                 {
                     // Fills a partial stack up to the max, carrying the rest. Example: max 10,
-                    // slot holds 7, adding 5: num4=2, slot becomes 10, num goes 5-2=3, 3-3=0,
-                    // 0+2=2, and the search goes on with 2.
-                    int num3 = targetItem.itemMaxStackSize - eventcore.gameManager.itemBoxEXItemQuantity[num2];
-                    int num4 = 0;
-                    if (eventcore.gameManager.itemBoxEXItemQuantity[num2] + num > targetItem.itemMaxStackSize)
+                    // slot holds 7, adding 5: overflow=2, slot becomes 10, remaining goes 5-2=3,
+                    // 3-3=0, 0+2=2, and the search goes on with 2.
+                    int spaceInSlot = targetItem.itemMaxStackSize - eventcore.gameManager.itemBoxEXItemQuantity[slot];
+                    int overflow = 0;
+                    if (eventcore.gameManager.itemBoxEXItemQuantity[slot] + remaining > targetItem.itemMaxStackSize)
                     {
-                        num4 = eventcore.gameManager.itemBoxEXItemQuantity[num2] + num - targetItem.itemMaxStackSize;
+                        overflow = eventcore.gameManager.itemBoxEXItemQuantity[slot] + remaining - targetItem.itemMaxStackSize;
                     }
 
-                    num -= num4;
-                    eventcore.gameManager.itemBoxEXItemQuantity[num2] += num;
-                    num -= num3;
-                    num += num4;
+                    remaining -= overflow;
+                    eventcore.gameManager.itemBoxEXItemQuantity[slot] += remaining;
+                    remaining -= spaceInSlot;
+                    remaining += overflow;
                     result = true;
                     // Once nothing is left over, the search stops; otherwise the leftover goes to
                     // a later matching or empty slot.
-                    if (num < 1)
+                    if (remaining < 1)
                     {
                         break;
                     }
                 }
 
-                num2++;
+                slot++;
                 continue;
             }
 
