@@ -195,63 +195,62 @@ public class EventSingleLineOnContact : MonoBehaviour
     private bool AttemptAddItemToStorage(DatabaseAbstractionInventoryItem targetItem, int quantity, int attachedSkill)
     {
         bool result = false;
-        AbstractionCore instance = AbstractionCore.Instance;
-        int itemDatabaseID = instance.GetItemDatabaseID(targetItem);
-        bool flag = false;
-        int num = quantity;
+        int itemDatabaseID = AbstractionCore.Instance.GetItemDatabaseID(targetItem);
+        bool canStack = false;
+        int remaining = quantity;
         if (targetItem.itemType == DatabaseAbstractionInventoryItem.itemCategory.Consumable && targetItem.itemMaxStackSize > 1)
         {
-            flag = true;
+            canStack = true;
         }
 
         if (targetItem.itemType == DatabaseAbstractionInventoryItem.itemCategory.Ammunition && targetItem.itemMaxStackSize > 1)
         {
-            flag = true;
+            canStack = true;
         }
 
-        int num2 = 0;
+        int slot = 0;
         while (true)
         {
-            if (num2 < eventcore.gameManager.itemBoxEXItemID.Length)
+            if (slot < eventcore.gameManager.itemBoxEXItemID.Length)
             {
-                if (eventcore.gameManager.itemBoxEXItemID[num2] == 0)
+                if (eventcore.gameManager.itemBoxEXItemID[slot] == 0)
                 {
-                    eventcore.gameManager.itemBoxEXItemID[num2] = itemDatabaseID;
-                    eventcore.gameManager.itemBoxEXItemLevel1[num2] = eventcore.boostedStatLevels;
-                    eventcore.gameManager.itemBoxEXItemLevel2[num2] = eventcore.boostedStatLevels;
-                    eventcore.gameManager.itemBoxEXItemLevel3[num2] = eventcore.boostedStatLevels;
-                    eventcore.gameManager.itemBoxEXItemLevel4[num2] = eventcore.boostedStatLevels;
-                    eventcore.gameManager.itemBoxEXItemLevel5[num2] = eventcore.boostedStatLevels;
-                    eventcore.gameManager.itemBoxEXItemLevel6[num2] = eventcore.boostedStatLevels;
-                    eventcore.gameManager.itemBoxEXItemAttachedSkill[num2] = attachedSkill;
-                    eventcore.gameManager.itemBoxEXItemQuantity[num2] = num;
+                    eventcore.gameManager.itemBoxEXItemID[slot] = itemDatabaseID;
+                    eventcore.gameManager.itemBoxEXItemLevel1[slot] = eventcore.boostedStatLevels;
+                    eventcore.gameManager.itemBoxEXItemLevel2[slot] = eventcore.boostedStatLevels;
+                    eventcore.gameManager.itemBoxEXItemLevel3[slot] = eventcore.boostedStatLevels;
+                    eventcore.gameManager.itemBoxEXItemLevel4[slot] = eventcore.boostedStatLevels;
+                    eventcore.gameManager.itemBoxEXItemLevel5[slot] = eventcore.boostedStatLevels;
+                    eventcore.gameManager.itemBoxEXItemLevel6[slot] = eventcore.boostedStatLevels;
+                    eventcore.gameManager.itemBoxEXItemAttachedSkill[slot] = attachedSkill;
+                    eventcore.gameManager.itemBoxEXItemQuantity[slot] = remaining;
                     result = true;
                     break;
                 }
 
                 // Partial stacks are topped up and the overflow is carried on, as in the
                 // multi-line event's copy of this method.
-                if (flag && eventcore.gameManager.itemBoxEXItemID[num2] == itemDatabaseID && eventcore.gameManager.itemBoxEXItemQuantity[num2] < targetItem.itemMaxStackSize)
+                if (canStack && eventcore.gameManager.itemBoxEXItemID[slot] == itemDatabaseID && eventcore.gameManager.itemBoxEXItemQuantity[slot] < targetItem.itemMaxStackSize)
                 {
-                    int num3 = targetItem.itemMaxStackSize - eventcore.gameManager.itemBoxEXItemQuantity[num2];
-                    int num4 = 0;
-                    if (eventcore.gameManager.itemBoxEXItemQuantity[num2] + num > targetItem.itemMaxStackSize)
+                    int spaceInSlot = targetItem.itemMaxStackSize - eventcore.gameManager.itemBoxEXItemQuantity[slot];
+                    int overflow = 0;
+                    if (eventcore.gameManager.itemBoxEXItemQuantity[slot] + remaining > targetItem.itemMaxStackSize)
                     {
-                        num4 = eventcore.gameManager.itemBoxEXItemQuantity[num2] + num - targetItem.itemMaxStackSize;
+                        overflow = eventcore.gameManager.itemBoxEXItemQuantity[slot] + remaining - targetItem.itemMaxStackSize;
                     }
 
-                    num -= num4;
-                    eventcore.gameManager.itemBoxEXItemQuantity[num2] += num;
-                    num -= num3;
-                    num += num4;
+                    remaining -= overflow;
+                    eventcore.gameManager.itemBoxEXItemQuantity[slot] += remaining;
+                    remaining -= spaceInSlot;
+                    remaining += overflow;
                     result = true;
-                    if (num < 1)
+                    if (remaining < 1)
                     {
                         break;
                     }
                 }
 
-                num2++;
+                slot++;
                 continue;
             }
 
