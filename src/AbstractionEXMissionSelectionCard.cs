@@ -36,28 +36,28 @@ public class AbstractionEXMissionSelectionCard : MonoBehaviour
 	}
 
     /// <summary>
-    /// Despite the name, true means unlocked: true shows the mission details and stars and hides
+    /// True shows the mission details and stars and hides
     /// the locked label, while false does the reverse.
     /// </summary>
-    public void SetMissionIsUnlocked(bool inLocked)
+    public void SetMissionIsUnlocked(bool inUnlocked)
     {
-        textMissionLocked.enabled = !inLocked;
-        textMissionName.enabled = inLocked;
-        textMissionLocation.enabled = inLocked;
+        textMissionLocked.enabled = !inUnlocked;
+        textMissionName.enabled = inUnlocked;
+        textMissionLocation.enabled = inUnlocked;
 
-        textCriteriaLabel1.enabled = inLocked;
-        textCriteriaLabel2.enabled = inLocked;
-        textCriteriaLabel3.enabled = inLocked;
-        textCriteriaLabel4.enabled = inLocked;
+        textCriteriaLabel1.enabled = inUnlocked;
+        textCriteriaLabel2.enabled = inUnlocked;
+        textCriteriaLabel3.enabled = inUnlocked;
+        textCriteriaLabel4.enabled = inUnlocked;
 
-        textCriteriaValue1.enabled = inLocked;
-        textCriteriaValue2.enabled = inLocked;
-        textCriteriaValue3.enabled = inLocked;
-        textCriteriaValue4.enabled = inLocked;
+        textCriteriaValue1.enabled = inUnlocked;
+        textCriteriaValue2.enabled = inUnlocked;
+        textCriteriaValue3.enabled = inUnlocked;
+        textCriteriaValue4.enabled = inUnlocked;
 
         for (int i = 0; i < imageStarRating.Length; i++)
         {
-            imageStarRating[i].enabled = inLocked;
+            imageStarRating[i].enabled = inUnlocked;
         }
     }
 
