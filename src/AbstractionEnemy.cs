@@ -82,7 +82,7 @@ public class AbstractionEnemy : MonoBehaviour {
 	public Collider grappleTrigger;
 	public GameObject grapplingLockedPosition;
 	public bool temporaryMovementLock;
-	private float movementMode;
+	private float currentMoveSpeed;
 	private Camera mainCamera;
 	private int stunBuildup;
 	private int injuredHealth;
@@ -120,8 +120,8 @@ public class AbstractionEnemy : MonoBehaviour {
 			{
 				// Integer Random.Range excludes the max, so this yields 0, 1 or 2, giving each
 				// special hitbox a one in three chance to be active.
-				int leftPower = Mathf.RoundToInt(Random.Range(0,3));
-				if (leftPower == 0)
+				int hitboxRoll = Mathf.RoundToInt(Random.Range(0,3));
+				if (hitboxRoll == 0)
 				{
 					specialTriggerHitbox[i].SetActive(true);
 				}
@@ -138,7 +138,7 @@ public class AbstractionEnemy : MonoBehaviour {
 			gameManager.EXModeCurrentEnemyCount++;
 		}
 		// Injured threshold is 20% of maximum health, e.g. 100 gives 20.
-		injuredHealth = Mathf.RoundToInt(((float)maximumHealth)*0.2f);
+		injuredHealth = Mathf.RoundToInt(maximumHealth*0.2f);
 	}
 	
 	private void ProcessFlying()
@@ -151,13 +151,13 @@ public class AbstractionEnemy : MonoBehaviour {
 				// back to 0 once dead.
 				if (animator.gameObject.transform.localPosition.y < flyingHeight)
 				{
-					Vector3 vectorOne = animator.gameObject.transform.localPosition;
-					vectorOne.y += 2* Time.deltaTime;
-					if (vectorOne.y > flyingHeight)
+					Vector3 modelPos = animator.gameObject.transform.localPosition;
+					modelPos.y += 2* Time.deltaTime;
+					if (modelPos.y > flyingHeight)
 					{
-						vectorOne.y = flyingHeight;
+						modelPos.y = flyingHeight;
 					}
-					animator.gameObject.transform.localPosition = vectorOne;
+					animator.gameObject.transform.localPosition = modelPos;
 				}
 			}
 		}
@@ -165,13 +165,13 @@ public class AbstractionEnemy : MonoBehaviour {
 		{
 			if (animator.gameObject.transform.localPosition.y > 0)
 			{
-				Vector3 vectorOne = animator.gameObject.transform.localPosition;
-				vectorOne.y -= 2* Time.deltaTime;
-				if (vectorOne.y < 0)
+				Vector3 modelPos = animator.gameObject.transform.localPosition;
+				modelPos.y -= 2* Time.deltaTime;
+				if (modelPos.y < 0)
 				{
-					vectorOne.y = 0;
+					modelPos.y = 0;
 				}
-				animator.gameObject.transform.localPosition = vectorOne;
+				animator.gameObject.transform.localPosition = modelPos;
 			}
 		}
 	}
@@ -253,27 +253,27 @@ public class AbstractionEnemy : MonoBehaviour {
 				// squared units (2 means about 1.41 units).
 				if (distanceToTarget < walkingDistance)
 				{
-					movementMode = walkSpeed;
+					currentMoveSpeed = walkSpeed;
 				}
 				else
 				{
-					movementMode = runSpeed;
+					currentMoveSpeed = runSpeed;
 				}
 			}
 			else
 			{
-				movementMode = walkSpeed;
+				currentMoveSpeed = walkSpeed;
 			}
 		}
 		else
 		{
 			if (distanceToTarget < walkingDistance)
 			{
-				movementMode = walkSpeed;
+				currentMoveSpeed = walkSpeed;
 			}
 			else
 			{
-				movementMode = runSpeed;
+				currentMoveSpeed = runSpeed;
 			}
 		}
 		if (targetActor == null)
@@ -287,7 +287,7 @@ public class AbstractionEnemy : MonoBehaviour {
 		
 		if (behaviorMode != 3)
 		{
-			if (movementMode > walkSpeed)
+			if (currentMoveSpeed > walkSpeed)
 			{
 				animator.SetInteger("Speed", 2);
 			}
@@ -298,7 +298,7 @@ public class AbstractionEnemy : MonoBehaviour {
 			
 			if (distanceToTarget < minimumDistance)
 			{
-				movementMode = 0;
+				currentMoveSpeed = 0;
 				movement = Vector3.zero;
 			}
 			
@@ -312,12 +312,12 @@ public class AbstractionEnemy : MonoBehaviour {
 		{
 			if (waitingForAttackCooldown)
 			{
-				movementMode = 0;
+				currentMoveSpeed = 0;
 				movement = Vector3.zero;
 			}
 			else
 			{
-				movementMode = attackSpeed;
+				currentMoveSpeed = attackSpeed;
 				animator.SetInteger("Speed", 0);
 			}
 		}
@@ -330,17 +330,17 @@ public class AbstractionEnemy : MonoBehaviour {
 
 		if (recoilMomentum != Vector3.zero)
 		{
-			movementMode = 0;
+			currentMoveSpeed = 0;
 			animator.SetInteger("Speed", 0);
 		}
 
 		if (waitingForDamageStun)
 		{
-			movementMode = 0;
+			currentMoveSpeed = 0;
 			animator.SetInteger("Speed", 0);
 		}
 
-		Vector3 calculatedMovement = movement*movementMode;
+		Vector3 calculatedMovement = movement*currentMoveSpeed;
 		if (currentHealth <= 0 || behaviorMode == 0)
 		{
 			calculatedMovement = Vector3.zero;
@@ -440,7 +440,7 @@ public class AbstractionEnemy : MonoBehaviour {
 		}
 		if (defeatEffect != null)
 		{
-			GameObject rainbowExplosion = Instantiate(defeatEffect) as GameObject;
+			GameObject rainbowExplosion = Instantiate(defeatEffect);
 			rainbowExplosion.transform.position = transform.position;
 		}
 		if (stopMusicOnDefeat)
@@ -476,12 +476,12 @@ public class AbstractionEnemy : MonoBehaviour {
 	    		// Only idle, targetless enemies take a target from an activated sound zone.
 	    		if (collider.gameObject.layer == 19) // 19 = SenseTracker
 	    		{
-	    			AbstractionSoundZone isOnSoundZone = collider.gameObject.GetComponent<AbstractionSoundZone>();
-	    			if (isOnSoundZone != null)
+	    			AbstractionSoundZone soundZone = collider.gameObject.GetComponent<AbstractionSoundZone>();
+	    			if (soundZone != null)
 		    		{
-						if (isOnSoundZone.isActivated)
+						if (soundZone.isActivated)
 						{
-							targetActor = isOnSoundZone.controllableActor;
+							targetActor = soundZone.controllableActor;
 							behaviorMode = 2;
 						}
 		    		}
@@ -644,8 +644,8 @@ public class AbstractionEnemy : MonoBehaviour {
 	{
 		if (behaviorMode != 3 && currentHealth > 0)
 		{
-			Vector3 oddVector = (targetActor.transform.position - transform.position);
-			float difference = Vector3.Angle(oddVector, transform.forward);
+			Vector3 toTarget = (targetActor.transform.position - transform.position);
+			float difference = Vector3.Angle(toTarget, transform.forward);
 			// A 4 degree dead zone stops constant small corrections once roughly facing the
 			// target.
 			if (difference > 4)
@@ -819,9 +819,9 @@ public class AbstractionEnemy : MonoBehaviour {
 					// Integer Range excludes the length, so the index always stays within
 					// lootItems.
 					rngRol = Mathf.RoundToInt(Random.Range(0, lootItems.Length));
-					GameObject lootPu = Instantiate(lootItems[rngRol]) as GameObject;
-					lootPu.transform.position = transform.position + new Vector3(0f, 0.7f, 0f);
-					lootPu.transform.rotation = transform.rotation;
+					GameObject lootPickup = Instantiate(lootItems[rngRol]);
+					lootPickup.transform.position = transform.position + new Vector3(0f, 0.7f, 0f);
+					lootPickup.transform.rotation = transform.rotation;
 				}
 			}
 		}
