@@ -161,9 +161,9 @@ public class AbstractionWeapon : MonoBehaviour
     /// </summary>
     public void ExpandHitBox()
     {
-        Vector3 v = this.hitBox.transform.localScale;
-        v *= 2.0f;
-        this.hitBox.transform.localScale = v;
+        Vector3 newScale = this.hitBox.transform.localScale;
+        newScale *= 2.0f;
+        this.hitBox.transform.localScale = newScale;
     }
 
     private void PerformEnemyHit(Collider collider, int hitType, bool triggerSpecialAttackPrompt)
@@ -174,54 +174,54 @@ public class AbstractionWeapon : MonoBehaviour
         {
             return;
         }
-        AbstractionEnemy component = collider.transform.root.gameObject.GetComponentInParent<AbstractionEnemy>();
-        if (component != null && component.currentHealth > 0)
+        AbstractionEnemy enemy = collider.transform.root.gameObject.GetComponentInParent<AbstractionEnemy>();
+        if (enemy != null && enemy.currentHealth > 0)
         {
-            this.alreadyHitenemy = component.gameObject;
-            Vector3 b;
+            this.alreadyHitenemy = enemy.gameObject;
+            Vector3 knockbackDirection;
             if (hitType == 0)
             {
                 // Knockback direction points from the wielder to the enemy; hit type 0
                 // (melee/stream) halves it to length 0.5, raycast hits use length 1.
-                b = (component.gameObject.transform.position - base.transform.parent.transform.position).normalized;
-                b *= 0.5f;
+                knockbackDirection = (enemy.gameObject.transform.position - base.transform.parent.transform.position).normalized;
+                knockbackDirection *= 0.5f;
             }
             else
             {
-                b = (component.gameObject.transform.position - base.transform.parent.transform.position).normalized;
+                knockbackDirection = (enemy.gameObject.transform.position - base.transform.parent.transform.position).normalized;
             }
-            float num = 0f;
+            float extraStunTime = 0f;
             if (triggerSpecialAttackPrompt)
             {
                 // The special-attack prompt adds 4 seconds of stun, matching the 4-second prompt
                 // enabled below.
-                num = 4f;
+                extraStunTime = 4f;
             }
             if (boostedPower == 0)
             {
-                component.AcceptDamage(this.itemData.weaponPower, this.itemData.weaponPiercing, this.itemData.weaponStunTime + num, this.itemData.weaponKnockBackForce, b, itemData.weaponSpecialBuildup);
+                enemy.AcceptDamage(this.itemData.weaponPower, this.itemData.weaponPiercing, this.itemData.weaponStunTime + extraStunTime, this.itemData.weaponKnockBackForce, knockbackDirection, itemData.weaponSpecialBuildup);
             }
-            else { component.AcceptDamage(this.itemData.weaponPower + boostedPower, this.itemData.weaponPiercing + 2, this.itemData.weaponStunTime + 2 + num, this.itemData.weaponKnockBackForce * 2, b, itemData.weaponSpecialBuildup); }
+            else { enemy.AcceptDamage(this.itemData.weaponPower + boostedPower, this.itemData.weaponPiercing + 2, this.itemData.weaponStunTime + 2 + extraStunTime, this.itemData.weaponKnockBackForce * 2, knockbackDirection, itemData.weaponSpecialBuildup); }
             // Checked after AcceptDamage so only the killing blow counts toward the exercise-mode
             // special-attack tally.
-            if (component.currentHealth == 0 && this.isSpecialAttack && this.gameManager.gameMode == 1)
+            if (enemy.currentHealth == 0 && this.isSpecialAttack && this.gameManager.gameMode == 1)
             {
                 this.gameManager.EXModeKOsBySpecialAttackCurrent++;
             }
             // Idle, patrolling or targetless enemies switch to chasing the wielder when hit.
-            if (component.targetActor == null || component.behaviorMode == 0 || component.behaviorMode == 1)
+            if (enemy.targetActor == null || enemy.behaviorMode == 0 || enemy.behaviorMode == 1)
             {
-                component.targetActor = this.owner;
-                component.behaviorMode = 2;
+                enemy.targetActor = this.owner;
+                enemy.behaviorMode = 2;
             }
             if (gameManager.effectsPool != null)
             {
-                gameManager.PlayEffect(collider.ClosestPoint(component.transform.position), new Quaternion(0, 0, 0, 0), damageAnimation);
+                gameManager.PlayEffect(collider.ClosestPoint(enemy.transform.position), new Quaternion(0, 0, 0, 0), damageAnimation);
             }
             PlayHitSound();
             if (triggerSpecialAttackPrompt)
             {
-                component.EnableSpecialAttackPrompt(4f);
+                enemy.EnableSpecialAttackPrompt(4f);
             }
         }
     }
@@ -293,9 +293,9 @@ public class AbstractionWeapon : MonoBehaviour
             this.alreadyHitenemy = null;
             // Colliders named with "specialHitBox" trigger the special-attack prompt and are
             // destroyed after one hit.
-            bool flag = this.laserSight.hitInfo.transform.gameObject.name.Contains("specialHitBox");
-            this.PerformEnemyHit(this.laserSight.hitInfo.collider, 1, flag);
-            if(flag)
+            bool isSpecialHitBox = this.laserSight.hitInfo.transform.gameObject.name.Contains("specialHitBox");
+            this.PerformEnemyHit(this.laserSight.hitInfo.collider, 1, isSpecialHitBox);
+            if(isSpecialHitBox)
             {
                 Destroy(this.laserSight.hitInfo.transform.gameObject);
             }
@@ -308,27 +308,27 @@ public class AbstractionWeapon : MonoBehaviour
         {
             return;
         }
-        GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.itemData.projectileAttackPrefab);
-        AbstractionDynamiteProjectile component = gameObject.GetComponent<AbstractionDynamiteProjectile>();
-        if (component != null)
+        GameObject projectile = UnityEngine.Object.Instantiate<GameObject>(this.itemData.projectileAttackPrefab);
+        AbstractionDynamiteProjectile dynamiteProjectile = projectile.GetComponent<AbstractionDynamiteProjectile>();
+        if (dynamiteProjectile != null)
         {
-            component.owner = owner;
+            dynamiteProjectile.owner = owner;
         }
-        if (gameObject != null)
+        if (projectile != null)
         {
             if (this.projectileSpawnPoint == null)
             {
-                gameObject.transform.position = base.transform.position;
-                gameObject.transform.rotation = this.owner.playerBehaviour.cameraBehaviour.primaryCamera.transform.rotation;
+                projectile.transform.position = base.transform.position;
+                projectile.transform.rotation = this.owner.playerBehaviour.cameraBehaviour.primaryCamera.transform.rotation;
             }
             else
             {
                 // Parenting then unparenting copies the spawn point's world position and rotation
                 // onto the projectile.
-                gameObject.transform.parent = this.projectileSpawnPoint.transform;
-                gameObject.transform.localPosition = Vector3.zero;
-                gameObject.transform.localRotation = new Quaternion(0, 0, 0, 0);
-                gameObject.transform.parent = null;
+                projectile.transform.parent = this.projectileSpawnPoint.transform;
+                projectile.transform.localPosition = Vector3.zero;
+                projectile.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                projectile.transform.parent = null;
             }
         }
     }
