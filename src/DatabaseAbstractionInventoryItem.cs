@@ -120,27 +120,25 @@ public class DatabaseAbstractionInventoryItem : ScriptableObject {
     /// </summary>
     public float GetCalculatedRecycleTime(int inLevel)
     {
-        float returnInt = this.itemUsageRecycleTime;
-        float adjustedLevel = inLevel;
-        returnInt -= this.growthRateFireRate * adjustedLevel;
-        if (returnInt < GetMinimumRecycleTime())
+        float returnFloat = this.itemUsageRecycleTime;
+        returnFloat -= this.growthRateFireRate * inLevel;
+        if (returnFloat < GetMinimumRecycleTime())
         {
-            returnInt = GetMinimumRecycleTime();
+            returnFloat = GetMinimumRecycleTime();
         }
-        return returnInt;
+        return returnFloat;
     }
     public float GetCalculatedReloadTime(int inLevel)
     {
-        float returnInt = this.itemUsageReloadTime;
-        float adjustedLevel = inLevel;
-        returnInt -= this.growthRateReload * adjustedLevel;
+        float returnFloat = this.itemUsageReloadTime;
+        returnFloat -= this.growthRateReload * inLevel;
         // Reload never drops below 0.3 s; with 3.0 s base at 0.2 per level this happens from level
         // 14.
-        if (returnInt < 0.3f)
+        if (returnFloat < 0.3f)
         {
-            returnInt = 0.3f;
+            returnFloat = 0.3f;
         }
-        return returnInt;
+        return returnFloat;
     }
     public int GetCalculatedMaxStackSize(int inLevel)
     {
@@ -154,10 +152,9 @@ public class DatabaseAbstractionInventoryItem : ScriptableObject {
     }
     public float GetCalculatedForce(int inLevel)
     {
-        float returnInt = this.weaponKnockBackForce;
-        float adjustedLevel = inLevel;
-        returnInt += this.growthRateForce * adjustedLevel;
-        return returnInt;
+        float returnFloat = this.weaponKnockBackForce;
+        returnFloat += this.growthRateForce * inLevel;
+        return returnFloat;
 
     }
     /// <summary>
@@ -165,15 +162,13 @@ public class DatabaseAbstractionInventoryItem : ScriptableObject {
     /// </summary>
     public float GetCalculatedCriticalRate(int inLevel)
     {
-        float returnInt = this.weaponCriticalRate;
-        return returnInt;
+        return this.weaponCriticalRate;
     }
     public int GetCalculatedCostForStatUpgrade(int inLevel)
     {
        // Price grows linearly: base 500, ramp 2 gives 500 at level 0, 1500 at level 1, 2500 at
        // level 2.
-       int result = Mathf.RoundToInt(baseUpgradePrice + ((float)inLevel * (upgradePriceRamp * (float)baseUpgradePrice)));
-        return result;
+       return Mathf.RoundToInt(baseUpgradePrice + (inLevel * (upgradePriceRamp * baseUpgradePrice)));
     }
 
 }
