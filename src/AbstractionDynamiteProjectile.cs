@@ -183,10 +183,9 @@ public class AbstractionDynamiteProjectile : MonoBehaviour {
 					enemy.behaviorMode = 2;
 				}
 				if (gameManager.effectsPool != null) {
-					int effType = 0;
 					// Always requests effect type 0 at the point on the collider nearest the
 					// enemy.
-					gameManager.PlayEffect(collider.ClosestPoint(enemy.transform.position), new Quaternion(0, 0, 0, 0), effType);
+					gameManager.PlayEffect(collider.ClosestPoint(enemy.transform.position), new Quaternion(0, 0, 0, 0), 0);
 				}
 				PlayHitSound ();
 				if(destroyProjectileOnContact){

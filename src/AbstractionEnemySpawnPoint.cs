@@ -47,7 +47,7 @@ public class AbstractionEnemySpawnPoint : MonoBehaviour
 					{
 						if (currentEnemyPosition < possibleEnemiesToSpawn.Length)
 						{
-							GameObject spawnedEnemy = Instantiate(possibleEnemiesToSpawn[currentEnemyPosition]) as GameObject;
+							GameObject spawnedEnemy = Instantiate(possibleEnemiesToSpawn[currentEnemyPosition]);
 							spawnedEnemy.transform.position = transform.position;
 							spawnedEnemy.transform.rotation = transform.rotation;
 							// Each prefab spawns once, in array order.
