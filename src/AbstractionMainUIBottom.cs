@@ -201,13 +201,13 @@ public class AbstractionMainUIBottom : MonoBehaviour {
                     if (menuOpen)   //Make control fool proof
                     {
                         int touchInventoryIndex = -1;
-                        int inventory = 0;  //0 is for inventory        1 is for storage
+                        int touchedSide = 0;  //0 is for inventory        1 is for storage
 
                         // Touch hits are mapped to slots by exact object name. Renaming a slot
                         // object in the scene breaks its touch input.
                         if (hit.transform.gameObject.name.Contains("inventorySlot"))
                         {
-                            inventory = 0;
+                            touchedSide = 0;
                             if (hit.transform.gameObject.name == "inventorySlot0")
                             {
                                 touchInventoryIndex = 0;
@@ -272,7 +272,7 @@ public class AbstractionMainUIBottom : MonoBehaviour {
 
                         if (hit.transform.gameObject.name.Contains("storageSlot"))
                         {
-                            inventory = 1;
+                            touchedSide = 1;
 
                             if (hit.transform.gameObject.name == "storageSlot0")
                             {
@@ -562,9 +562,9 @@ public class AbstractionMainUIBottom : MonoBehaviour {
                             // everything to browsing.
                             if (storageSwitchMode == 0)
                             {
-                                currentSelectionSide = inventory;
+                                currentSelectionSide = touchedSide;
 
-                                if (inventory == 0)
+                                if (touchedSide == 0)
                                 {
                                     storageSwitchMode = 1;
                                     lockedInInventorySlot = touchInventoryIndex;
@@ -584,7 +584,7 @@ public class AbstractionMainUIBottom : MonoBehaviour {
                             {
                                 selectedInventorySlot = touchInventoryIndex;
 
-                                if (inventory == 0) //Selected another slot on inventory side
+                                if (touchedSide == 0) //Selected another slot on inventory side
                                 {
 
                                     // The locked and tapped slots are both on the inventory side,
@@ -615,7 +615,7 @@ public class AbstractionMainUIBottom : MonoBehaviour {
                                 selectedInventorySlot = touchInventoryIndex;
 
 
-                                if (inventory == 0) //Exchanging item on storage to existing inventory
+                                if (touchedSide == 0) //Exchanging item on storage to existing inventory
                                 {
                                     controllableActor.SwapInventoryToStorage(selectedInventorySlot, lockedStorageSlot, gameManager.gameMode);
 
@@ -933,13 +933,9 @@ public class AbstractionMainUIBottom : MonoBehaviour {
 
 
 
-            float currentHealth = controllableActor.currentHealth;
-            float maxHealth = controllableActor.maxHealth;
             // The fill is the health fraction. For example, 30 of 120 health fills the bar to
             // 0.25.
-            float calculateHealth = (float)controllableActor.currentHealth / (float)controllableActor.maxHealth;
-
-            lifebarFill.fillAmount = calculateHealth;
+            lifebarFill.fillAmount = (float)controllableActor.currentHealth / controllableActor.maxHealth;
 
         }
 
@@ -1633,10 +1629,10 @@ public class AbstractionMainUIBottom : MonoBehaviour {
             {
                 // OpenCloseItemMenu resets selectedInventorySlot to 0, so the slot index is copied
                 // first. Without the copy, the customizer would always receive slot 0.
-                int parseSelectedSlot = selectedInventorySlot;
+                int customizerSlot = selectedInventorySlot;
                 OpenCloseItemMenu();
                 weaponCustomizer.OpenMenu(controllableActor);
-                weaponCustomizer.SetInventorySlot(parseSelectedSlot);
+                weaponCustomizer.SetInventorySlot(customizerSlot);
             }
             else
             {
