@@ -136,22 +136,22 @@ public class AbstractionInventoryStorage : MonoBehaviour
             else
             {
                 targetItem = core.databaseItems[inItemID];
-                bool displayItemRemovalButton = false;
+                bool displayItemQuantityCondition = false;
 
                 if (targetItem.itemType == DatabaseAbstractionInventoryItem.itemCategory.Consumable)
                 {
-                    displayItemRemovalButton = true;
+                    displayItemQuantityCondition = true;
                 }
                 if (targetItem.itemType == DatabaseAbstractionInventoryItem.itemCategory.MainWeapon)
                 {
-                    displayItemRemovalButton = true;
+                    displayItemQuantityCondition = true;
                 }
                 if (targetItem.itemType == DatabaseAbstractionInventoryItem.itemCategory.Ammunition)
                 {
-                    displayItemRemovalButton = true;
+                    displayItemQuantityCondition = true;
                 }
 
-                storageSlots[i].SetNewContents(targetItem.itemSprite, inQuantity, displayItemRemovalButton);
+                storageSlots[i].SetNewContents(targetItem.itemSprite, inQuantity, displayItemQuantityCondition);
             }
         }
 	}
