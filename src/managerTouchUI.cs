@@ -19,15 +19,15 @@ public class managerTouchUI : MonoBehaviour {
 			// Mode 0 slides the pad down at 500 units per second to y = -600, which is about 1.2 s
 			// from y = 0. touchScreenCamera must already be registered.
 			if (imageTechPad.rectTransform.localPosition.y > -600) {
-				Vector2 moveTest = imageTechPad.rectTransform.localPosition;
-				moveTest.y -= 500 * Time.deltaTime;
+				Vector2 padPos = imageTechPad.rectTransform.localPosition;
+				padPos.y -= 500 * Time.deltaTime;
 				// Clamp so the last frame does not overshoot -600.
-				if (moveTest.y < -600) {
-					moveTest.y = -600;
+				if (padPos.y < -600) {
+					padPos.y = -600;
 				}
 
 				gameManager.touchScreenCamera.enabled = true;
-				imageTechPad.rectTransform.localPosition = moveTest;
+				imageTechPad.rectTransform.localPosition = padPos;
 			}
 		}
 
@@ -36,13 +36,13 @@ public class managerTouchUI : MonoBehaviour {
 			// Mode 1 slides the pad back up to y = 0. The touch camera is turned off only when the
 			// pad reaches the top.
 			if (imageTechPad.rectTransform.localPosition.y < 0) {
-				Vector2 moveTest = imageTechPad.rectTransform.localPosition;
-				moveTest.y += 500 * Time.deltaTime;
-				if (moveTest.y > 0) {
-					moveTest.y = 0;
+				Vector2 padPos = imageTechPad.rectTransform.localPosition;
+				padPos.y += 500 * Time.deltaTime;
+				if (padPos.y > 0) {
+					padPos.y = 0;
 					gameManager.touchScreenCamera.enabled = false;
 				}
-				imageTechPad.rectTransform.localPosition = moveTest;
+				imageTechPad.rectTransform.localPosition = padPos;
 			}
 		}
 	}
