@@ -684,7 +684,7 @@ public class AbstractionControllableActor : MonoBehaviour
 		//spawn in new weapon
 		if (targetItem.itemEquipPrefab != null)
 		{
-			GameObject temp = Instantiate(targetItem.itemEquipPrefab, weaponRight.transform) as GameObject;
+			GameObject temp = Instantiate(targetItem.itemEquipPrefab, weaponRight.transform);
 			equippedWeaponMain = temp.GetComponent<AbstractionWeapon>();
 			equippedWeaponMain.owner = this;
 			equippedWeaponMain.slotInInventory = slotID;
@@ -693,7 +693,7 @@ public class AbstractionControllableActor : MonoBehaviour
 
 		else if (targetItem.itemEquipPrefabName != string.Empty)
 		{
-			GameObject temp = Instantiate(Resources.Load("ItemEquipPrefabs/" + targetItem.itemEquipPrefabName) as GameObject, weaponRight.transform) as GameObject;
+			GameObject temp = Instantiate(Resources.Load("ItemEquipPrefabs/" + targetItem.itemEquipPrefabName) as GameObject, weaponRight.transform);
 			equippedWeaponMain = temp.GetComponent<AbstractionWeapon>();
 			equippedWeaponMain.owner = this;
 			equippedWeaponMain.slotInInventory = slotID;
@@ -741,7 +741,7 @@ public class AbstractionControllableActor : MonoBehaviour
 		//spawn in new weapon
 		if (targetItem.itemEquipPrefab != null)
 		{
-			GameObject temp = Instantiate(targetItem.itemEquipPrefab, weaponRight.transform) as GameObject;
+			GameObject temp = Instantiate(targetItem.itemEquipPrefab, weaponRight.transform);
 			equippedWeaponSub = temp.GetComponent<AbstractionWeapon>();
 			equippedWeaponSub.owner = this;
 			equippedWeaponSub.slotInInventory = slotID;
@@ -749,7 +749,7 @@ public class AbstractionControllableActor : MonoBehaviour
 
 		else if (targetItem.itemEquipPrefabName != string.Empty)
 		{
-			GameObject temp = Instantiate(Resources.Load("ItemEquipPrefabs/" + targetItem.itemEquipPrefabName) as GameObject, weaponRight.transform) as GameObject;
+			GameObject temp = Instantiate(Resources.Load("ItemEquipPrefabs/" + targetItem.itemEquipPrefabName) as GameObject, weaponRight.transform);
 			equippedWeaponSub = temp.GetComponent<AbstractionWeapon>();
 			equippedWeaponSub.owner = this;
 			equippedWeaponSub.slotInInventory = slotID;
@@ -796,7 +796,7 @@ public class AbstractionControllableActor : MonoBehaviour
 		//spawn in new weapon
 		if (targetItem.itemEquipPrefab != null)
 		{
-			GameObject temp = Instantiate(targetItem.itemEquipPrefab, weaponRight.transform) as GameObject;
+			GameObject temp = Instantiate(targetItem.itemEquipPrefab, weaponRight.transform);
 			equippedWeaponEmergency = temp.GetComponent<AbstractionWeapon>();
 			equippedWeaponEmergency.owner = this;
 			equippedWeaponEmergency.slotInInventory = slotID;
@@ -804,7 +804,7 @@ public class AbstractionControllableActor : MonoBehaviour
 
 		else if (targetItem.itemEquipPrefabName != string.Empty)
 		{
-			GameObject temp = Instantiate(Resources.Load("ItemEquipPrefabs/" + targetItem.itemEquipPrefabName) as GameObject, weaponRight.transform) as GameObject;
+			GameObject temp = Instantiate(Resources.Load("ItemEquipPrefabs/" + targetItem.itemEquipPrefabName) as GameObject, weaponRight.transform);
 			equippedWeaponEmergency = temp.GetComponent<AbstractionWeapon>();
 			equippedWeaponEmergency.owner = this;
 			equippedWeaponEmergency.slotInInventory = slotID;
