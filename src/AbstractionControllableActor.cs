@@ -252,9 +252,7 @@ public class AbstractionControllableActor : MonoBehaviour
 
 	public int GetCalculatedInventorySize()
 	{
-		int inventoryCapacity = inventorySize;
-
-		return inventoryCapacity;
+		return inventorySize;
 	}
 
 	//for items that stack, like consumables or ammunition
@@ -835,21 +833,17 @@ public class AbstractionControllableActor : MonoBehaviour
 
 	public int GetCalculatedMaxHealth()
 	{
-		int calculatedCurrentMaxHealth = maxHealth;
-
-		return calculatedCurrentMaxHealth;
+		return maxHealth;
 	}		
 
 	public float GetCalculatedGunPower()
 	{
-		float calculatedGunPower = statsGunPower;
-		return calculatedGunPower;
+		return statsGunPower;
 	}
 
 	public float GetCalculatedMeleePower()
 	{
-		float calculatedMeleePower = statsMeleePower;
-		return calculatedMeleePower;
+		return statsMeleePower;
 	}
 
 	public float GetCalculatedGrapplePower()
@@ -862,14 +856,12 @@ public class AbstractionControllableActor : MonoBehaviour
 
 	public float GetCalculatedReloadSpeed()
 	{
-		float calculatedReloadSpeed = statsReloadSpeed;
-		return calculatedReloadSpeed;
+		return statsReloadSpeed;
 	}
 
 	public float GetCalculatedAgility()
 	{
-		float calculatedAgility = statsAgility;
-		return calculatedAgility;
+		return statsAgility;
 	}
 
 	public void OnTriggerEnter(Collider collider)
