@@ -469,15 +469,15 @@ public class AbstractionControllableActor : MonoBehaviour
 			equipEmergencySlotID = slot1;
 		}
 
-		int holder1 = itemInInventoryID[slot1];
-		int holder2 = itemInInventoryQuantity[slot1];
-		int holder3 = itemInInventoryLevel1[slot1];
-		int holder4 = itemInInventoryLevel2[slot1];
-		int holder5 = itemInInventoryLevel3[slot1];
-		int holder6 = itemInInventoryLevel4[slot1];
-		int holder7 = itemInInventoryLevel5[slot1];
-		int holder8 = itemInInventoryLevel6[slot1];
-		int holder9 = itemInInventoryAttachedSkill[slot1];
+		int heldID = itemInInventoryID[slot1];
+		int heldQuantity = itemInInventoryQuantity[slot1];
+		int heldLevel1 = itemInInventoryLevel1[slot1];
+		int heldLevel2 = itemInInventoryLevel2[slot1];
+		int heldLevel3 = itemInInventoryLevel3[slot1];
+		int heldLevel4 = itemInInventoryLevel4[slot1];
+		int heldLevel5 = itemInInventoryLevel5[slot1];
+		int heldLevel6 = itemInInventoryLevel6[slot1];
+		int heldAttachedSkill = itemInInventoryAttachedSkill[slot1];
 
 		itemInInventoryID[slot1] =  itemInInventoryID[slot2];
 		itemInInventoryQuantity[slot1] = itemInInventoryQuantity[slot2];
@@ -489,15 +489,15 @@ public class AbstractionControllableActor : MonoBehaviour
 		itemInInventoryLevel6[slot1] = itemInInventoryLevel6[slot2];
 		itemInInventoryAttachedSkill[slot1] = itemInInventoryAttachedSkill[slot2];
 
-		itemInInventoryID[slot2] = holder1;
-		itemInInventoryQuantity[slot2] = holder2;
-		itemInInventoryLevel1[slot2] = holder3;
-		itemInInventoryLevel2[slot2] = holder4;
-		itemInInventoryLevel3[slot2] = holder5;
-		itemInInventoryLevel4[slot2] = holder6;
-		itemInInventoryLevel5[slot2] = holder7;
-		itemInInventoryLevel6[slot2] = holder8;
-		itemInInventoryAttachedSkill[slot2] = holder9;
+		itemInInventoryID[slot2] = heldID;
+		itemInInventoryQuantity[slot2] = heldQuantity;
+		itemInInventoryLevel1[slot2] = heldLevel1;
+		itemInInventoryLevel2[slot2] = heldLevel2;
+		itemInInventoryLevel3[slot2] = heldLevel3;
+		itemInInventoryLevel4[slot2] = heldLevel4;
+		itemInInventoryLevel5[slot2] = heldLevel5;
+		itemInInventoryLevel6[slot2] = heldLevel6;
+		itemInInventoryAttachedSkill[slot2] = heldAttachedSkill;
 
 		// A live weapon follows its item across the swap, as the equip slot IDs above do.
 		if (equippedWeaponMain != null && equippedWeaponMain.slotInInventory == slot1)
@@ -538,15 +538,15 @@ public class AbstractionControllableActor : MonoBehaviour
 	/// </summary>
 	public void SwapInventoryToStorage(int slot1, int slot2, int storageMode)
 	{
-		int holder1 = itemInInventoryID[slot1];
-		int holder2 = itemInInventoryQuantity[slot1];
-		int holder3 = itemInInventoryLevel1[slot1];
-		int holder4 = itemInInventoryLevel2[slot1];
-		int holder5 = itemInInventoryLevel3[slot1];
-		int holder6 = itemInInventoryLevel4[slot1];
-		int holder7 = itemInInventoryLevel5[slot1];
-		int holder8 = itemInInventoryLevel6[slot1];
-		int holder9 = itemInInventoryAttachedSkill[slot1];
+		int heldID = itemInInventoryID[slot1];
+		int heldQuantity = itemInInventoryQuantity[slot1];
+		int heldLevel1 = itemInInventoryLevel1[slot1];
+		int heldLevel2 = itemInInventoryLevel2[slot1];
+		int heldLevel3 = itemInInventoryLevel3[slot1];
+		int heldLevel4 = itemInInventoryLevel4[slot1];
+		int heldLevel5 = itemInInventoryLevel5[slot1];
+		int heldLevel6 = itemInInventoryLevel6[slot1];
+		int heldAttachedSkill = itemInInventoryAttachedSkill[slot1];
 
 		if (storageMode == 0)
 		{
@@ -560,15 +560,15 @@ public class AbstractionControllableActor : MonoBehaviour
 			itemInInventoryLevel6[slot1] = gameManager.itemBoxItemLevel6[slot2];
 			itemInInventoryAttachedSkill[slot1] = gameManager.itemBoxItemAttachedSkill[slot2];
 
-			gameManager.itemBoxItemID[slot2] = holder1;
-			gameManager.itemBoxItemQuantity[slot2] = holder2;
-			gameManager.itemBoxItemLevel1[slot2] = holder3;
-			gameManager.itemBoxItemLevel2[slot2] = holder4;
-			gameManager.itemBoxItemLevel3[slot2] = holder5;
-			gameManager.itemBoxItemLevel4[slot2] = holder6;
-			gameManager.itemBoxItemLevel5[slot2] = holder7;
-			gameManager.itemBoxItemLevel6[slot2] = holder8;
-			gameManager.itemBoxItemAttachedSkill[slot2] = holder9;
+			gameManager.itemBoxItemID[slot2] = heldID;
+			gameManager.itemBoxItemQuantity[slot2] = heldQuantity;
+			gameManager.itemBoxItemLevel1[slot2] = heldLevel1;
+			gameManager.itemBoxItemLevel2[slot2] = heldLevel2;
+			gameManager.itemBoxItemLevel3[slot2] = heldLevel3;
+			gameManager.itemBoxItemLevel4[slot2] = heldLevel4;
+			gameManager.itemBoxItemLevel5[slot2] = heldLevel5;
+			gameManager.itemBoxItemLevel6[slot2] = heldLevel6;
+			gameManager.itemBoxItemAttachedSkill[slot2] = heldAttachedSkill;
 		}
 
 		else if (storageMode == 1)
@@ -583,15 +583,15 @@ public class AbstractionControllableActor : MonoBehaviour
 			itemInInventoryLevel6[slot1] = gameManager.itemBoxEXItemLevel6[slot2];
 			itemInInventoryAttachedSkill[slot1] = gameManager.itemBoxEXItemAttachedSkill[slot2];
 
-			gameManager.itemBoxEXItemID[slot2] = holder1;
-			gameManager.itemBoxEXItemQuantity[slot2] = holder2;
-			gameManager.itemBoxEXItemLevel1[slot2] = holder3;
-			gameManager.itemBoxEXItemLevel2[slot2] = holder4;
-			gameManager.itemBoxEXItemLevel3[slot2] = holder5;
-			gameManager.itemBoxEXItemLevel4[slot2] = holder6;
-			gameManager.itemBoxEXItemLevel5[slot2] = holder7;
-			gameManager.itemBoxEXItemLevel6[slot2] = holder8;
-			gameManager.itemBoxEXItemAttachedSkill[slot2] = holder9;
+			gameManager.itemBoxEXItemID[slot2] = heldID;
+			gameManager.itemBoxEXItemQuantity[slot2] = heldQuantity;
+			gameManager.itemBoxEXItemLevel1[slot2] = heldLevel1;
+			gameManager.itemBoxEXItemLevel2[slot2] = heldLevel2;
+			gameManager.itemBoxEXItemLevel3[slot2] = heldLevel3;
+			gameManager.itemBoxEXItemLevel4[slot2] = heldLevel4;
+			gameManager.itemBoxEXItemLevel5[slot2] = heldLevel5;
+			gameManager.itemBoxEXItemLevel6[slot2] = heldLevel6;
+			gameManager.itemBoxEXItemAttachedSkill[slot2] = heldAttachedSkill;
 		}
 	}
 
@@ -682,8 +682,8 @@ public class AbstractionControllableActor : MonoBehaviour
 		//spawn in new weapon
 		if (targetItem.itemEquipPrefab != null)
 		{
-			GameObject temp = Instantiate(targetItem.itemEquipPrefab, weaponRight.transform);
-			equippedWeaponMain = temp.GetComponent<AbstractionWeapon>();
+			GameObject weaponObject = Instantiate(targetItem.itemEquipPrefab, weaponRight.transform);
+			equippedWeaponMain = weaponObject.GetComponent<AbstractionWeapon>();
 			equippedWeaponMain.owner = this;
 			equippedWeaponMain.slotInInventory = slotID;
             equippedWeaponMain.SetLaserVisiblity(false);
@@ -691,8 +691,8 @@ public class AbstractionControllableActor : MonoBehaviour
 
 		else if (targetItem.itemEquipPrefabName != string.Empty)
 		{
-			GameObject temp = Instantiate(Resources.Load("ItemEquipPrefabs/" + targetItem.itemEquipPrefabName) as GameObject, weaponRight.transform);
-			equippedWeaponMain = temp.GetComponent<AbstractionWeapon>();
+			GameObject weaponObject = Instantiate(Resources.Load("ItemEquipPrefabs/" + targetItem.itemEquipPrefabName) as GameObject, weaponRight.transform);
+			equippedWeaponMain = weaponObject.GetComponent<AbstractionWeapon>();
 			equippedWeaponMain.owner = this;
 			equippedWeaponMain.slotInInventory = slotID;
             equippedWeaponMain.SetLaserVisiblity(false);
@@ -739,16 +739,16 @@ public class AbstractionControllableActor : MonoBehaviour
 		//spawn in new weapon
 		if (targetItem.itemEquipPrefab != null)
 		{
-			GameObject temp = Instantiate(targetItem.itemEquipPrefab, weaponRight.transform);
-			equippedWeaponSub = temp.GetComponent<AbstractionWeapon>();
+			GameObject weaponObject = Instantiate(targetItem.itemEquipPrefab, weaponRight.transform);
+			equippedWeaponSub = weaponObject.GetComponent<AbstractionWeapon>();
 			equippedWeaponSub.owner = this;
 			equippedWeaponSub.slotInInventory = slotID;
 		}
 
 		else if (targetItem.itemEquipPrefabName != string.Empty)
 		{
-			GameObject temp = Instantiate(Resources.Load("ItemEquipPrefabs/" + targetItem.itemEquipPrefabName) as GameObject, weaponRight.transform);
-			equippedWeaponSub = temp.GetComponent<AbstractionWeapon>();
+			GameObject weaponObject = Instantiate(Resources.Load("ItemEquipPrefabs/" + targetItem.itemEquipPrefabName) as GameObject, weaponRight.transform);
+			equippedWeaponSub = weaponObject.GetComponent<AbstractionWeapon>();
 			equippedWeaponSub.owner = this;
 			equippedWeaponSub.slotInInventory = slotID;
 		}
@@ -794,16 +794,16 @@ public class AbstractionControllableActor : MonoBehaviour
 		//spawn in new weapon
 		if (targetItem.itemEquipPrefab != null)
 		{
-			GameObject temp = Instantiate(targetItem.itemEquipPrefab, weaponRight.transform);
-			equippedWeaponEmergency = temp.GetComponent<AbstractionWeapon>();
+			GameObject weaponObject = Instantiate(targetItem.itemEquipPrefab, weaponRight.transform);
+			equippedWeaponEmergency = weaponObject.GetComponent<AbstractionWeapon>();
 			equippedWeaponEmergency.owner = this;
 			equippedWeaponEmergency.slotInInventory = slotID;
 		}
 
 		else if (targetItem.itemEquipPrefabName != string.Empty)
 		{
-			GameObject temp = Instantiate(Resources.Load("ItemEquipPrefabs/" + targetItem.itemEquipPrefabName) as GameObject, weaponRight.transform);
-			equippedWeaponEmergency = temp.GetComponent<AbstractionWeapon>();
+			GameObject weaponObject = Instantiate(Resources.Load("ItemEquipPrefabs/" + targetItem.itemEquipPrefabName) as GameObject, weaponRight.transform);
+			equippedWeaponEmergency = weaponObject.GetComponent<AbstractionWeapon>();
 			equippedWeaponEmergency.owner = this;
 			equippedWeaponEmergency.slotInInventory = slotID;
 		}
@@ -880,23 +880,23 @@ public class AbstractionControllableActor : MonoBehaviour
 					// health does not change.
 					if (!invincible || damageZone.isRadiationType)
 					{
-						Vector3 vector = Vector3.zero;
+						Vector3 recoilDirection = Vector3.zero;
 						playerBehaviour.playerAnimator.SetInteger("RecoveryType", 0);
 						// The recoil direction points from the player toward the zone's parent and
 						// is halved. ReceiveDamage then scales it by force*2.5.
-						vector = (damageZone.transform.parent.transform.position - transform.position).normalized;
-						vector *= 0.5f;
+						recoilDirection = (damageZone.transform.parent.transform.position - transform.position).normalized;
+						recoilDirection *= 0.5f;
 
 						// While grappled, damage animation type 4 is used no matter what the zone
 						// specifies.
 						if (playerBehaviour.isGrappling)
 						{
-							ReceiveDamage(damageZone.damagePower, damageZone.damageForce, damageZone.stunTime, 4, vector);
+							ReceiveDamage(damageZone.damagePower, damageZone.damageForce, damageZone.stunTime, 4, recoilDirection);
 						}
 
 						else
 						{
-							ReceiveDamage(damageZone.damagePower, damageZone.damageForce, damageZone.stunTime, damageZone.damageAnimationType, vector);
+							ReceiveDamage(damageZone.damagePower, damageZone.damageForce, damageZone.stunTime, damageZone.damageAnimationType, recoilDirection);
 						}
 
 						gameManager.PlayEffect(collider.ClosestPoint(transform.position), new Quaternion(0, 0, 0, 0), damageZone.damageEffectType);
@@ -926,7 +926,7 @@ public class AbstractionControllableActor : MonoBehaviour
 							if (grappleTrigger.owner != null)
 							{
 								playerBehaviour.playerAnimator.SetInteger("RecoveryType", 0);
-								Vector3 vector = grappleTrigger.transform.parent.transform.up * -1f;
+								Vector3 recoilDirection = grappleTrigger.transform.parent.transform.up * -1f;
 
 								//stun player
 								playerBehaviour.inputLock = true;
@@ -948,7 +948,7 @@ public class AbstractionControllableActor : MonoBehaviour
 								// This call sets invincible through ReceiveDamage, which stops
 								// repeated grapples. EndInvincibility is then re-armed for 1 s so
 								// the grappling hit can land sooner than the default 3.5 s.
-								ReceiveDamage(0, 2, 2f, 3, vector);
+								ReceiveDamage(0, 2, 2f, 3, recoilDirection);
 								grapplingEnemy = grappleTrigger.owner;
 
 								//enemy handle grapple;
