@@ -11,20 +11,20 @@ public class Follower : MonoBehaviour
 
 	void Update ()
 	{
-		Vector3 v=target.transform.position - transform.position;
+		Vector3 offset=target.transform.position - transform.position;
 		
 		// Flattens the offset onto the plane perpendicular to this object's up while keeping its
 		// length. An offset straight along up becomes zero.
-		v=Util.ProjectOntoPlane (v, transform.up).normalized*v.magnitude;
+		offset=Util.ProjectOntoPlane (offset, transform.up).normalized*offset.magnitude;
 		
 		// Speed is twice the gap: 5 units away with desiredDistance 3 gives 4. Inside the distance
 		// it goes negative and backs away.
-		float distance=(v.magnitude-desiredDistance)*2;
-		Vector3 direction=v.normalized*distance;
+		float speed=(offset.magnitude-desiredDistance)*2;
+		Vector3 direction=offset.normalized*speed;
 
-		CharacterMotor j=(CharacterMotor)GetComponent(typeof(CharacterMotor));
+		CharacterMotor motor=(CharacterMotor)GetComponent(typeof(CharacterMotor));
 
-		j.desiredMovementDirection = direction;
-		j.desiredFacingDirection = v;
+		motor.desiredMovementDirection = direction;
+		motor.desiredFacingDirection = offset;
 	}
 }
