@@ -69,7 +69,7 @@ public class AbstractionPlayerCheckZone : MonoBehaviour {
         collider.enabled = true;
     }
 
-    void OnTriggerEnter(Collider collider) {
+    void OnTriggerEnter(Collider other) {
         if (controllableActor == null)
         {
             return;
@@ -92,9 +92,9 @@ public class AbstractionPlayerCheckZone : MonoBehaviour {
             return;
         }
 
-        if (collider.transform.gameObject.tag == "EventPrompt")
+        if (other.transform.gameObject.tag == "EventPrompt")
         {
-            EventInteractivePrompt prompt = collider.transform.gameObject.GetComponent<EventInteractivePrompt>();
+            EventInteractivePrompt prompt = other.transform.gameObject.GetComponent<EventInteractivePrompt>();
             if (prompt != null)
             {
                 // Prompts with a nonzero delay are not shown. The zone resets so contact is
@@ -127,9 +127,9 @@ public class AbstractionPlayerCheckZone : MonoBehaviour {
         }
     }
 
-    void OnTriggerExit(Collider collider)
+    void OnTriggerExit(Collider other)
     {
-        if (collider.transform.gameObject.tag == "EventPrompt" && collider.GetComponent<EventInteractivePrompt>() == controllableActor.currentPromptInFocus)
+        if (other.transform.gameObject.tag == "EventPrompt" && other.GetComponent<EventInteractivePrompt>() == controllableActor.currentPromptInFocus)
         {
             ClosePrompt();
         }
