@@ -18,8 +18,8 @@ public class AbstractionCore : MonoBehaviour {
 		{
 			// When any instance exists in the scene, the cached field is returned as is, which is
 			// null if that instance has not run Awake yet.
-			AbstractionCore[] objs = GameObject.FindObjectsOfType<AbstractionCore>();
-			if(objs.Length>0){
+			AbstractionCore[] cores = GameObject.FindObjectsOfType<AbstractionCore>();
+			if(cores.Length>0){
 				return core;
 			}
 			if (core == null) {
