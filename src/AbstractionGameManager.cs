@@ -223,7 +223,7 @@ public class AbstractionGameManager : MonoBehaviour {
 		int curCheck = 0;
 
 		bool foundID = false;
-		bool lastCheck = false;
+		bool returnStatus = false;
 
 		while (curCheck < gameSwitchNames.Length && !foundID)
 		{
@@ -242,11 +242,11 @@ public class AbstractionGameManager : MonoBehaviour {
 		{
 			if (gameSwitchCondition[curCheck] == 1)
 			{
-				lastCheck = true;
+				returnStatus = true;
 			}
 		}
 
-		return lastCheck;
+		return returnStatus;
 	}
 	
 	public void SetSwitchStatusByName (string inName, bool inStatus)
