@@ -28,7 +28,7 @@ public class Event001bRoadTripIntro : MonoBehaviour
                 {
                     // The eventIsActivated check keeps repeat taps from restarting the scene while
                     // it plays.
-                    if (eventcore.gameManager != false && eventcore.eventIsActivated == false)
+                    if (eventcore.gameManager != null && eventcore.eventIsActivated == false)
                     {
                         eventcore.ActivateEvent();
                     }
